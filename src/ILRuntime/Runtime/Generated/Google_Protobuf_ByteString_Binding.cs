@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using ILRuntime.CLR.Method;
+using ILRuntime.CLR.Utils;
+using ILRuntime.Runtime.Intepreter;
+using ILRuntime.Runtime.Stack;
+using AppDomain = ILRuntime.Runtime.Enviorment.AppDomain;
+
+namespace ILRuntime.Runtime.Generated
+{
+    internal unsafe partial class Google_Protobuf_ByteString_Binding
+    {
+        /// <summary>
+        /// Registers redirections for some ByteString members; the handlers for Length, equality,
+        /// IsEmpty and the ranged CopyFrom are in the other half of this partial class.
+        /// </summary>
+        public static void Register(AppDomain app)
+        {
+            BindingFlags flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+            MethodBase method;
+            Type[] parameterTypes;
+            Type type = typeof(Google.Protobuf.ByteString);
+
+            // Property getters are looked up by their accessor names with no parameters.
+            parameterTypes = new Type[0];
+            method = type.GetMethod("get_Length", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, get_Length_0);
+
+            parameterTypes = new Type[0];
+            method = type.GetMethod("get_Empty", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, get_Empty_1);
+
+            parameterTypes = new Type[] { typeof(Google.Protobuf.ByteString), typeof(Google.Protobuf.ByteString) };
+            method = type.GetMethod("op_Equality", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, op_Equality_2);
+
+            parameterTypes = new Type[0];
+            method = type.GetMethod("get_IsEmpty", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, get_IsEmpty_3);
+
+            // The three-argument CopyFrom and the single-array one are separate overloads, so each
+            // needs its own type list to be found.
+            parameterTypes = new Type[] { typeof(byte[]), typeof(int), typeof(int) };
+            method = type.GetMethod("CopyFrom", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, CopyFrom_4);
+
+            parameterTypes = new Type[0];
+            method = type.GetMethod("ToByteArray", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, ToByteArray_5);
+
+            parameterTypes = new Type[] { typeof(byte[]) };
+            method = type.GetMethod("CopyFrom", flags, null, parameterTypes, null);
+            app.RegisterCLRMethodRedirection(method, CopyFrom_6);
+        }
+
+        private static StackObject* get_Empty_1(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            AppDomain domain = __intp.AppDomain;
+            // A static getter has no arguments, so the result is pushed at __esp itself and the
+            // stack grows by one.
+            StackObject* retPtr = ILIntepreter.Minus(__esp, 0);
+
+            Google.Protobuf.ByteString result = Google.Protobuf.ByteString.Empty;
+            return ILIntepreter.PushObject(retPtr, __mStack, result, false);
+        }
+
+        private static StackObject* ToByteArray_5(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            AppDomain domain = __intp.AppDomain;
+            StackObject* argPtr;
+            // The instance is the only slot, and the returned array replaces it.
+            StackObject* retPtr = ILIntepreter.Minus(__esp, 1);
+
+            argPtr = ILIntepreter.Minus(__esp, 1);
+            Google.Protobuf.ByteString instance = (Google.Protobuf.ByteString)typeof(Google.Protobuf.ByteString).CheckCLRTypes(StackObject.ToObject(argPtr, domain, __mStack));
+            __intp.Free(argPtr);
+
+            byte[] result = instance.ToByteArray();
+            return ILIntepreter.PushObject(retPtr, __mStack, result, false);
+        }
+
+        private static StackObject* CopyFrom_6(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            AppDomain domain = __intp.AppDomain;
+            StackObject* argPtr;
+            StackObject* retPtr = ILIntepreter.Minus(__esp, 1);
+
+            argPtr = ILIntepreter.Minus(__esp, 1);
+            byte[] bytes = (byte[])typeof(byte[]).CheckCLRTypes(StackObject.ToObject(argPtr, domain, __mStack));
+            __intp.Free(argPtr);
+
+            // CopyFrom copies the bytes, so later changes to the hot-update array do not affect
+            // the returned ByteString.
+            Google.Protobuf.ByteString result = Google.Protobuf.ByteString.CopyFrom(bytes);
+            return ILIntepreter.PushObject(retPtr, __mStack, result, false);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Reflection;
+using ILRuntime.Runtime.Intepreter;
+using ILRuntime.CLR.Method;
+using ILRuntime.Runtime.Enviorment;
+using ILRuntime.Runtime.Stack;
+using ILRuntime.Reflection;
+using ILRuntime.CLR.TypeSystem;
+using ILRuntime.CLR.Utils;
+
+namespace ILRuntime.Runtime.Generated
+{
+    unsafe partial class MonoScript_Framework_Common_PlatformUtility_Binding
+    {
+        public static void Register(ILRuntime.Runtime.Enviorment.AppDomain app)
+        {
+            BindingFlags flag = BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+            MethodBase method;
+            Type[] args;
+            Type type = typeof(global::MonoScript.Framework.Common.PlatformUtility);
+            args = new Type[]{};
+            // The empty args array matches only the parameterless getIMEHeight overload, and the
+            // match fails if parameters are added.
+            method = type.GetMethod("getIMEHeight", flag, null, args, null);
+            // The getIMEHeight_0 handler lives in another part of this partial class, and script
+            // calls are routed to it.
+            app.RegisterCLRMethodRedirection(method, getIMEHeight_0);
+        }
+    }
+}

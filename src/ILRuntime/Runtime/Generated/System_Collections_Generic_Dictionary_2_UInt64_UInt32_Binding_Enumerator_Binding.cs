@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+using ILRuntime.CLR.Method;
+using ILRuntime.CLR.Utils;
+using ILRuntime.Runtime.Intepreter;
+using ILRuntime.Runtime.Stack;
+
+namespace ILRuntime.Runtime.Generated
+{
+    unsafe partial class System_Collections_Generic_Dictionary_2_UInt64_UInt32_Binding_Enumerator_Binding
+    {
+        /// <summary>
+        /// Routes Current on the ulong-to-uint enumerator to native code, and registers a
+        /// default-instance factory for it.
+        /// </summary>
+        public static void Register(ILRuntime.Runtime.Enviorment.AppDomain app)
+        {
+            BindingFlags flag = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+            MethodBase method;
+            Type[] args;
+            Type type = typeof(Dictionary<ulong, uint>.Enumerator);
+            args = new Type[0];
+            method = type.GetMethod("get_Current", flag, null, args, null);
+            app.RegisterCLRMethodRedirection(method, get_Current_0);
+            app.RegisterCLRCreateDefaultInstance(type, () => new Dictionary<ulong, uint>.Enumerator());
+        }
+
+        static unsafe StackObject* get_Current_0(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            var __domain = __intp.AppDomain;
+            // The result overwrites the enumerator's slot, because one argument becomes one return
+            // value.
+            StackObject* result_of_this_method = __esp - 1;
+
+            StackObject* ptr_of_this_method = __esp - 1;
+            // The slot is resolved first in case it holds a reference to where the enumerator is
+            // stored.
+            ptr_of_this_method = ILIntepreter.GetObjectAndResolveReference(ptr_of_this_method);
+            Dictionary<ulong, uint>.Enumerator instance_of_this_method = (Dictionary<ulong, uint>.Enumerator)typeof(Dictionary<ulong, uint>.Enumerator).CheckCLRTypes(ILRuntime.Runtime.Stack.StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+
+            KeyValuePair<ulong, uint> result = instance_of_this_method.Current;
+
+            // Reset to the original slot, because the resolve step reassigned this pointer.
+            ptr_of_this_method = __esp - 1;
+            // Writes the struct copy back so the script's enumerator keeps the same state as the
+            // native one.
+            WriteBackInstance(__domain, ptr_of_this_method, __mStack, ref instance_of_this_method);
+            __intp.Free(ptr_of_this_method);
+
+            return ILIntepreter.PushObject(result_of_this_method, __mStack, result);
+        }
+    }
+}

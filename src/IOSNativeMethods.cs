@@ -1,0 +1,7 @@
+///file IOSNativeMethods.cs
+
+
+public class IOSNativeMethods 
+{
+    
+}

@@ -1,0 +1,11 @@
+  using UnityEngine;
+
+  namespace Sylania.Diagnostics
+  {
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class LoggerHandler
+    {
+    }
+  }
