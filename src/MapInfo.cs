@@ -127,6 +127,7 @@ public class MapInfo : MonoBehaviour
 		SceneObject sceObj = null;
 		if (null != chunkPref)
 		{
+			sceObj = Instantiate(chunkPref).GetComponent<SceneObject>();
 		}
 		return sceObj;
 	}

@@ -73,8 +73,8 @@ namespace Sylania
         {
             var prop = GetProperty(id);
             // Returns the stored value after validation, not simply the old value plus val.
-            var ret = prop.value = prop.value + val;
-            return ret;
+            prop.value = prop.value + val;
+            return prop.value;
         }
         /// <summary>
         /// 设置返回新值

@@ -17,6 +17,7 @@ namespace Sylania
         static string[] _digits;
         static StringUtils()
         {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             _digits = new string[DigitsStrMax];
             for (int i = 0; i < DigitsStrMax; i++)
             {
@@ -44,7 +45,7 @@ namespace Sylania
         {
             byte[] array = new byte[2];
 
-            array = System.Text.Encoding.Default.GetBytes(cnChar);
+            array = Encoding.GetEncoding(936).GetBytes(cnChar);
             //判断是否位中文还是英文（汉字为两个字节）
             if (array.Length > 1)
             {
@@ -206,35 +207,35 @@ namespace Sylania
             return ReturnValue(builder);
         }
 
-        [@IDTag(0)]
+        [IDTag(0)]
         public static float Parse(string val, float defVal)
         {
             float result;
             return float.TryParse(val, out result) ? result : defVal;
         }
 
-        [@IDTag(1)]
+        [IDTag(1)]
         public static int Parse(string val, int defVal)
         {
             int result;
             return int.TryParse(val, out result) ? result : defVal;
         }
 
-        [@IDTag(2)]
+        [IDTag(2)]
         public static double Parse(string val, double defVal)
         {
             double result;
             return double.TryParse(val, out result) ? result : defVal;
         }
 
-        [@IDTag(3)]
+        [IDTag(3)]
         public static short Parse(string val, short defVal)
         {
             short result;
             return short.TryParse(val, out result) ? result : defVal;
         }
 
-        [@IDTag(4)]
+        [IDTag(4)]
         public static long Parse(string val, long defVal)
         {
             long result;
@@ -290,7 +291,7 @@ namespace Sylania
             _sbs.AddLast(sb);
         }
 
-        [@IDTag(0)]
+        [IDTag(0)]
         public static string Format(string fmt, object value1)
         {
             StringBuilder builder = GetBuilder();
@@ -298,7 +299,7 @@ namespace Sylania
             return ReturnValue(builder);
         }
 
-        [@IDTag(1)]
+        [IDTag(1)]
         public static string Format(string fmt, object value1, object value2)
         {
             StringBuilder builder = GetBuilder();
@@ -306,7 +307,7 @@ namespace Sylania
             return ReturnValue(builder);
         }
 
-        [@IDTag(2)]
+        [IDTag(2)]
         public static string Format(string fmt, object value1, object value2, object value3)
         {
             StringBuilder builder = GetBuilder();
@@ -314,7 +315,7 @@ namespace Sylania
             return ReturnValue(builder);
         }
 
-        [@IDTag(3)]
+        [IDTag(3)]
         public static string Format(string fmt, params object[] values)
         {
             StringBuilder builder = GetBuilder();

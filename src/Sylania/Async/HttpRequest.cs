@@ -11,6 +11,7 @@ namespace Sylania.Async {
       _webRequest = UnityWebRequest.Get(_url);
       // Stops the request from sending an Expect: 100-continue header.
       _webRequest.useHttpContinue = false;
+      _webRequest.SendWebRequest();
     }
 
     public string text {
@@ -39,6 +40,7 @@ namespace Sylania.Async {
     public void Reset () {
       _webRequest = UnityWebRequest.Get(_url);
       _webRequest.useHttpContinue = false;
+      _webRequest.SendWebRequest();
     }
 
     private string _url;

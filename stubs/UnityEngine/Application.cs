@@ -1,0 +1,55 @@
+// Stand-in for the Unity engine's Application, Time and SystemInfo. Paths follow the Unity
+// project under src/; the persistent and cache folders default under the system temp folder.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        private static string _projectRoot;
+
+        /// <summary>The Unity project root: the folder holding Assets/ (src/ of this repository).</summary>
+        public static string projectRoot
+        {
+            get { return _projectRoot ?? (_projectRoot = FindProjectRoot()); }
+            set { _projectRoot = value; }
+        }
+
+        public static string dataPath
+        {
+            get { return Path.Combine(projectRoot, "Assets"); }
+        }
+
+        public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-persistent");
+
+        public static string temporaryCachePath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-cache");
+
+        private static string FindProjectRoot()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (Directory.Exists(Path.Combine(dir.FullName, "src", "Assets")))
+                {
+                    return Path.Combine(dir.FullName, "src");
+                }
+            }
+            return Directory.GetCurrentDirectory();
+        }
+    }
+
+    public static class Time
+    {
+        public static float deltaTime { get; set; } = 1f / 30f;
+
+        public static float time { get; internal set; }
+
+        public static int frameCount { get; internal set; }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>In megabytes, as the engine reports it.</summary>
+        public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+    }
+}
