@@ -39,7 +39,7 @@ namespace UnityEngine
     {
         public void LogFormat(LogType logType, Object context, string format, params object[] args)
         {
-            string text = args == null || args.Length == 0 ? format : string.Format(format, args);
+            string text = string.Format(format, args);
             (logType == LogType.Log ? Console.Out : Console.Error).WriteLine(logType == LogType.Log ? text : logType + ": " + text);
         }
 

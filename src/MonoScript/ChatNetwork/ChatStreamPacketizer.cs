@@ -88,6 +88,14 @@ namespace MonoScript.ChatNetwork
                         offset += remainSize;
                         _length = protolLength;
                         readProtolState = 2;
+                        if (_length == 0)
+                        {
+                            // An empty body finishes the packet here: with _length 0 the next
+                            // call would read a new head.
+                            _buffer.readerIndex = 0;
+                            _NewPacket();
+                            return 1 + InputBytes(data, offset, leftSize);
+                        }
                         return InputBytes(data, offset, leftSize);
                     }
                     else if (readProtolState == 2)

@@ -22,8 +22,8 @@
         _threadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
         // The engine's previous handler is kept so every message can still reach its normal
         // output; restored in OnDestroy.
-        _baseHandler = Debug.unityLogger.logHandler;
-        Debug.unityLogger.logHandler = this;
+        _baseHandler = UnityEngine.Debug.unityLogger.logHandler;
+        UnityEngine.Debug.unityLogger.logHandler = this;
       }
 
       private void OnDestroy()
@@ -36,7 +36,7 @@
           _tcp.Close();
           _tcp = null;
         }
-        Debug.unityLogger.logHandler = _baseHandler;
+        UnityEngine.Debug.unityLogger.logHandler = _baseHandler;
       }
 
       public void SetLevel(ELogLevel level)
@@ -46,6 +46,10 @@
 
       public void SetRemote(string url, int port)
       {
+        _tcp = new TcpConnection();
+        _tcp.Closed += _OnTcpClosed;
+        _tcp.Connect(url, port);
+        _updater = StartCoroutine(_UpdateConnection());
       }
 
       [System.Diagnostics.DebuggerHidden]
@@ -273,6 +277,7 @@
         {
           return;
         }
+        SendLine(mod, cat, text != null ? text.ToString() : "null");
       }
 
       [IFix.Core.IDTag(0)]
@@ -282,6 +287,20 @@
         {
           return;
         }
+        using (var tmp = new TempString(this))
+        {
+          SendLine(mod, cat, string.IsNullOrEmpty(fmt) ? string.Empty : tmp.Format(fmt, values));
+        }
+      }
+
+      /// <summary>
+      /// Sends one line to the remote log, in the form WriteToBase gives the base handler.
+      /// </summary>
+      private void SendLine(string mod, string cat, string text)
+      {
+        var line = string.Format("[{0}][{1}/{2}] {3}\n", System.DateTime.Now, mod, cat, text);
+        var bytes = Encoding.UTF8.GetBytes(line);
+        _tcp.Send(bytes, 0, bytes.Length);
       }
 
       public void LogFormat(LogType logType, UnityEngine.Object context, string format, params object[] args)
