@@ -21,6 +21,11 @@ namespace UnityEngine
             get { return Path.Combine(projectRoot, "Assets"); }
         }
 
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(dataPath, "StreamingAssets"); }
+        }
+
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-persistent");
 
         public static string temporaryCachePath { get; set; } = Path.Combine(Path.GetTempPath(), "unity-cache");
@@ -51,5 +56,15 @@ namespace UnityEngine
     {
         /// <summary>In megabytes, as the engine reports it.</summary>
         public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+    }
+}
+
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get; set; } = 720;
+
+        public static int height { get; set; } = 1280;
     }
 }

@@ -78,6 +78,11 @@ namespace UnityEngine
             unityLogger.logHandler.LogFormat(LogType.Log, null, format, args);
         }
 
+        public static void LogWarningFormat(string format, params object[] args)
+        {
+            unityLogger.logHandler.LogFormat(LogType.Warning, null, format, args);
+        }
+
         public static void LogErrorFormat(string format, params object[] args)
         {
             unityLogger.logHandler.LogFormat(LogType.Error, null, format, args);

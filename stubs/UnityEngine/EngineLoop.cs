@@ -12,6 +12,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<Coroutine> endOfFrame = new List<Coroutine>();
+        internal static readonly List<Action> afterFrame = new List<Action>();
 
         /// <summary>Runs one frame: Start, Update, coroutines, LateUpdate, end of frame, then time moves on.</summary>
         public static void Frame()
@@ -60,6 +61,12 @@ namespace UnityEngine
                 {
                     o.DestroyNow();
                 }
+            }
+            var after = afterFrame.ToList();
+            afterFrame.Clear();
+            foreach (var action in after)
+            {
+                action();
             }
             Time.frameCount++;
             Time.time += Time.deltaTime;
@@ -113,6 +120,7 @@ namespace UnityEngine
             behaviours.Clear();
             pendingDestroy.Clear();
             endOfFrame.Clear();
+            afterFrame.Clear();
         }
 
         private static List<MonoBehaviour> Live()

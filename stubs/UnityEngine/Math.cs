@@ -37,6 +37,10 @@ namespace UnityEngine
 
         public static Vector2 right => new Vector2(1, 0);
 
+        public static Vector2 one => new Vector2(1, 1);
+
+        public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);

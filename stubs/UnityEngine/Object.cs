@@ -107,16 +107,30 @@ namespace UnityEngine
         internal bool dontDestroy;
         private bool _activeSelf = true;
 
+        public int layer { get; set; }
+
         public GameObject() : this("New Game Object")
         {
         }
 
         public GameObject(string name)
+            : this(name, false)
+        {
+        }
+
+        /// <summary>An asset object (a prefab) is outside the scene: never active, copied in by Instantiate.</summary>
+        internal GameObject(string name, bool asset)
         {
             this.name = name;
-            all.Add(this);
+            isAsset = asset;
+            if (!asset)
+            {
+                all.Add(this);
+            }
             AddComponent<Transform>();
         }
+
+        internal readonly bool isAsset;
 
         public Transform transform
         {
@@ -135,7 +149,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return !isAsset && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
@@ -190,6 +204,13 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             c.name = name;
+            if (c is Transform t && components.Count > 0)
+            {
+                // A RectTransform takes the place of the object's Transform.
+                t.TakeOver(transform);
+                components[0] = t;
+                return t;
+            }
             components.Add(c);
             if (c is MonoBehaviour b && activeInHierarchy)
             {
@@ -250,10 +271,15 @@ namespace UnityEngine
             return null;
         }
 
-        internal GameObject Clone(Transform parent)
+        internal GameObject Clone(Transform parent, bool asset = false)
         {
-            var copy = new GameObject(name);
+            var copy = new GameObject(name, asset);
             copy._activeSelf = _activeSelf;
+            copy.layer = layer;
+            if (transform is RectTransform)
+            {
+                copy.AddComponent<RectTransform>();
+            }
             copy.transform.CopyFrom(transform);
             if (parent != null)
             {
@@ -266,7 +292,7 @@ namespace UnityEngine
             }
             foreach (Transform child in transform.children.ToList())
             {
-                child.gameObject.Clone(copy.transform);
+                child.gameObject.Clone(copy.transform, asset);
             }
             if (parent == null)
             {
@@ -307,6 +333,11 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return gameObject.GetComponent(type);
         }
 
         public T GetComponentInChildren<T>()
@@ -434,6 +465,21 @@ namespace UnityEngine
                 }
             }
             return t;
+        }
+
+        internal void TakeOver(Transform old)
+        {
+            CopyFrom(old);
+            _parent = old._parent;
+            if (_parent != null)
+            {
+                _parent.children[_parent.children.IndexOf(old)] = this;
+            }
+            children.AddRange(old.children);
+            foreach (var child in children)
+            {
+                child._parent = this;
+            }
         }
 
         internal void CopyFrom(Transform other)
@@ -576,12 +622,5 @@ namespace UnityEngine
             }
             coroutines.Clear();
         }
-    }
-}
-
-namespace UnityEngine
-{
-    public class AssetBundle : Object
-    {
     }
 }

@@ -28,6 +28,10 @@ namespace Assets.sources.Framework.Helper.FileLog
         private bool _sumbLogFile;
         private FileInfo _file;
         public const string S_ReportUploadUrlBase = "https://api.logupload.example/V1/API/Upload/battle?appid=YOUR_APP_ID&platform=3&channel=1&custom=testlog";
+        /// <summary>
+        /// Where sumbLogFile uploads to; S_ReportUploadUrlBase unless a setting points it elsewhere.
+        /// </summary>
+        public static string s_reportUploadUrl = S_ReportUploadUrlBase;
         public void init()
         {
             _destroy = false;
@@ -212,7 +216,7 @@ namespace Assets.sources.Framework.Helper.FileLog
                     // the same second get distinct names.
                     fileName = fileName + "_" + new System.Random().Next(100000, 1000000);
                     fileName += ".log";
-                    UploadFileHelper.UploadDataAsync(S_ReportUploadUrlBase, fileName, fileBytes, (string ret) =>
+                    UploadFileHelper.UploadDataAsync(s_reportUploadUrl, fileName, fileBytes, (string ret) =>
                     {
                     });
                 }
