@@ -2,7 +2,6 @@ using Assets.sources.Game.Loading;
 using Sylania;
 using FairyGUI;
 using Sylania.Diagnostics;
-using Hotfix;
 using MonoScript;
 using MonoScript.Dialogs;
 using MonoScript.Game.Dialogs;
@@ -153,6 +152,9 @@ namespace Model
             Instance = this;
 
             FileLogger.init();
+            // Start runs again when the launcher scene is loaded again, so the handler is taken off first.
+            Application.logMessageReceived -= FileLogger.log;
+            Application.logMessageReceived += FileLogger.log;
             initLanguage();
             initScreenLog();
             RensaVoSDK.callJava("initUnityMsgBridge");
@@ -164,6 +166,7 @@ namespace Model
         }
 
         void initLanguage() {
+            Language.setLanguage(EvvorioSDKConfig.lang);
         }
 
         public void continueInit() {

@@ -1,5 +1,4 @@
 using Model;
-using MonoScript.Framework.Event;
 using UnityEngine;
 
 namespace MonoScript

@@ -2,6 +2,7 @@ using System;
 using FairyGUI;
 using UnityEngine;
 using UnityFS;
+using MonoScript.sources.Framework.Helper;
 using MonoScript.Framework.Helper;
 
 

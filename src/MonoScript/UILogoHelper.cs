@@ -2,7 +2,6 @@ using UnityEngine;
 using FairyGUI;
 using System;
 using Model;
-using Framework.Util;
 
 namespace MonoScript
 {

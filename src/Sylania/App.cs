@@ -59,6 +59,7 @@ namespace Sylania {
       // Set before StartScript so that code run from there can reach the instance.
       _instance = this;
       _exec = new JobExecutor(this);
+      CreateLogger();
       DontDestroyOnLoad(this.gameObject);
       // systemMemorySize is in megabytes, so 2048 or less (2 GB) counts as small memory.
       if (SystemInfo.systemMemorySize <= 2048) {
@@ -113,7 +114,7 @@ namespace Sylania {
     public string startupScript = "updater.lua";
 
     public void StartScript() {
-
+      OnInitialized();
     }
 
     private void OnDestroy () {

@@ -42,6 +42,24 @@ namespace FairyGUI
         ScaleFree,
     }
 
+    public enum AlignType
+    {
+        Left,
+        Center,
+        Right,
+    }
+
+    /// <summary>Shows an engine object inside the UI.</summary>
+    public class GoWrapper
+    {
+        public GoWrapper(GameObject go)
+        {
+            wrapTarget = go;
+        }
+
+        public GameObject wrapTarget { get; }
+    }
+
     public class NTexture
     {
         public NTexture(Texture texture)
@@ -59,11 +77,24 @@ namespace FairyGUI
         public string name;
 
         public int selectedIndex { get; set; }
+
+        public void SetSelectedIndex(int value)
+        {
+            selectedIndex = value;
+        }
     }
 
     public class Transition
     {
         public string name;
+
+        /// <summary>How often Play was called.</summary>
+        public int playCount { get; private set; }
+
+        public void Play()
+        {
+            playCount++;
+        }
     }
 
     public class GObject
@@ -79,6 +110,8 @@ namespace FairyGUI
         public float height { get; private set; }
 
         public bool visible { get; set; } = true;
+
+        public Vector2 scale { get; set; } = Vector2.one;
 
         public GComponent parent { get; internal set; }
 
@@ -102,6 +135,16 @@ namespace FairyGUI
         public GTextField asTextField
         {
             get { return this as GTextField; }
+        }
+
+        public GGraph asGraph
+        {
+            get { return this as GGraph; }
+        }
+
+        public GProgressBar asProgress
+        {
+            get { return this as GProgressBar; }
         }
 
         public void SetSize(float width, float height)
@@ -192,15 +235,56 @@ namespace FairyGUI
 
     public class GButton : GComponent
     {
+        public string title { get; set; }
     }
 
     public class GTextField : GObject
     {
+        private readonly Dictionary<string, string> _vars = new Dictionary<string, string>();
+
         public string text { get; set; }
+
+        public Color color { get; set; }
+
+        public AlignType align { get; set; }
+
+        public bool singleLine { get; set; }
+
+        public float textWidth
+        {
+            get { return width; }
+        }
+
+        public float textHeight
+        {
+            get { return height; }
+        }
+
+        /// <summary>A value for "{name}" in the text, put in by FlushVars.</summary>
+        public GTextField SetVar(string name, string value)
+        {
+            _vars[name] = value;
+            return this;
+        }
+
+        public void FlushVars()
+        {
+            foreach (var v in _vars)
+            {
+                text = text?.Replace("{" + v.Key + "}", v.Value);
+            }
+            _vars.Clear();
+        }
     }
 
     public class GGraph : GObject
     {
+        public GoWrapper nativeObject { get; private set; }
+
+        public void SetNativeObject(GoWrapper obj)
+        {
+            nativeObject = obj;
+        }
     }
 
     public class GImage : GObject
@@ -303,6 +387,39 @@ namespace FairyGUI
                 }
                 return _ui;
             }
+        }
+    }
+}
+
+namespace FairyGUI
+{
+    /// <summary>The stage that shows GRoot; nothing is drawn.</summary>
+    public class Stage
+    {
+        private static Stage _inst;
+
+        public static Stage inst
+        {
+            get { return _inst ?? (_inst = new Stage()); }
+        }
+
+        public void Dispose()
+        {
+            _inst = null;
+        }
+    }
+
+    public static class GTween
+    {
+        public static void Clean()
+        {
+        }
+    }
+
+    public static class Timers
+    {
+        public static void dispose()
+        {
         }
     }
 }

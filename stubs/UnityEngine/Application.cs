@@ -5,9 +5,50 @@ using System.IO;
 
 namespace UnityEngine
 {
+    public enum RuntimePlatform
+    {
+        LinuxEditor,
+        Android,
+        IPhonePlayer,
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork,
+    }
+
     public static class Application
     {
         private static string _projectRoot;
+
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        /// <summary>Raised for each line the engine's own log handler writes.</summary>
+        public static event LogCallback logMessageReceived;
+
+        internal static void RaiseLog(string condition, LogType type)
+        {
+            logMessageReceived?.Invoke(condition, "", type);
+        }
+
+        /// <summary>The host sets these to run as a device build.</summary>
+        public static bool isEditor { get; set; } = true;
+
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxEditor;
+
+        public static string identifier { get; set; } = "";
+
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        /// <summary>The urls opened so far, as a browser would be asked to.</summary>
+        public static readonly System.Collections.Generic.List<string> openedURLs = new System.Collections.Generic.List<string>();
+
+        public static void OpenURL(string url)
+        {
+            openedURLs.Add(url);
+        }
 
         /// <summary>The Unity project root: the folder holding Assets/ (src/ of this repository).</summary>
         public static string projectRoot

@@ -40,12 +40,14 @@ namespace UnityEngine
         public void LogFormat(LogType logType, Object context, string format, params object[] args)
         {
             string text = string.Format(format, args);
+            Application.RaiseLog(text, logType);
             (logType == LogType.Log ? Console.Out : Console.Error).WriteLine(logType == LogType.Log ? text : logType + ": " + text);
         }
 
         public void LogException(Exception exception, Object context)
         {
             Console.Error.WriteLine("Exception: " + exception);
+            Application.RaiseLog(exception.ToString(), LogType.Exception);
         }
     }
 

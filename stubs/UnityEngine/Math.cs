@@ -190,6 +190,8 @@ namespace UnityEngine
             this.b = b;
             this.a = a;
         }
+
+        public static Color black => new Color(0, 0, 0, 1);
     }
 
     [Serializable]

@@ -1,7 +1,6 @@
 using UnityEngine;
 using FairyGUI;
 using Model;
-using Framework.Util;
 
 namespace MonoScript.Dialogs
 {

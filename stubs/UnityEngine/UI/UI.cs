@@ -28,3 +28,11 @@ namespace UnityEngine.UI
         }
     }
 }
+
+namespace UnityEngine.UI
+{
+    public class CanvasScaler : Behaviour
+    {
+        public float matchWidthOrHeight { get; set; }
+    }
+}

@@ -1,3 +1,4 @@
+using ILRuntime.CLR.Method;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -92,5 +93,25 @@ namespace ILRuntime.Runtime.Generated
             ((Spine.ExposedList<Spine.Skin>)o).Count = (System.Int32)v;
         }
 
+    }
+}
+
+namespace ILRuntime.Runtime.Generated
+{
+    unsafe partial class Spine_ExposedList_1_Skin_Binding
+    {
+        static StackObject* CopyToStack_Count_1(ref object o, ILIntepreter __intp, StackObject* __ret, IList<object> __mStack)
+        {
+            var result_of_this_method = ((Spine.ExposedList<Spine.Skin>)o).Count;
+            return ILIntepreter.PushObject(__ret, __mStack, result_of_this_method);
+        }
+
+        static StackObject* AssignFromStack_Count_1(ref object o, ILIntepreter __intp, StackObject* ptr_of_this_method, IList<object> __mStack)
+        {
+            ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
+            System.Int32 @Count = (System.Int32)typeof(System.Int32).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            ((Spine.ExposedList<Spine.Skin>)o).Count = @Count;
+            return ptr_of_this_method;
+        }
     }
 }

@@ -190,3 +190,41 @@ namespace ILRuntime.Runtime.Generated
         }
     }
 }
+
+namespace ILRuntime.Runtime.Generated
+{
+    unsafe partial class Spine_Skeleton_Binding
+    {
+        /// <summary>
+        /// The four out values and the vertex buffer are references: each slot names the stack
+        /// entry that receives the result, so the results are written there after the call.
+        /// </summary>
+        static StackObject* GetBounds_3(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
+            StackObject* ptr_of_this_method;
+            StackObject* __ret = ILIntepreter.Minus(__esp, 6);
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 1);
+            System.Single[] @vertexBuffer = (System.Single[])typeof(System.Single[]).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 6);
+            Spine.Skeleton instance_of_this_method = (Spine.Skeleton)typeof(Spine.Skeleton).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            __intp.Free(ptr_of_this_method);
+
+            System.Single @x, @y, @width, @height;
+            instance_of_this_method.GetBounds(out @x, out @y, out @width, out @height, ref @vertexBuffer);
+
+            __mStack[ILIntepreter.Minus(__esp, 5)->Value] = @x;
+            __mStack[ILIntepreter.Minus(__esp, 4)->Value] = @y;
+            __mStack[ILIntepreter.Minus(__esp, 3)->Value] = @width;
+            __mStack[ILIntepreter.Minus(__esp, 2)->Value] = @height;
+            __mStack[ILIntepreter.Minus(__esp, 1)->Value] = @vertexBuffer;
+            for (int i = 1; i <= 5; i++)
+            {
+                __intp.Free(ILIntepreter.Minus(__esp, i));
+            }
+            return __ret;
+        }
+    }
+}

@@ -53,3 +53,17 @@ namespace ILRuntime.Runtime.Generated
         }
     }
 }
+
+namespace ILRuntime.Runtime.Generated
+{
+    unsafe partial class System_Collections_Generic_Dictionary_2_UInt64_UInt32_Binding_Enumerator_Binding
+    {
+        /// <summary>
+        /// A value-type instance is a copy, so it is stored back into its slot after the call.
+        /// </summary>
+        static void WriteBackInstance(ILRuntime.Runtime.Enviorment.AppDomain __domain, StackObject* ptr_of_this_method, IList<object> __mStack, ref System.Collections.Generic.Dictionary<ulong, uint>.Enumerator instance_of_this_method)
+        {
+            __mStack[ptr_of_this_method->Value] = instance_of_this_method;
+        }
+    }
+}

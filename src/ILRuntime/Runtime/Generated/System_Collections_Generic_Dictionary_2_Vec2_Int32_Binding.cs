@@ -97,3 +97,31 @@ namespace ILRuntime.Runtime.Generated
         }
     }
 }
+
+namespace ILRuntime.Runtime.Generated
+{
+    unsafe partial class System_Collections_Generic_Dictionary_2_Vec2_Int32_Binding
+    {
+        static StackObject* Add_1(ILIntepreter __intp, StackObject* __esp, IList<object> __mStack, CLRMethod __method, bool isNewObj)
+        {
+            ILRuntime.Runtime.Enviorment.AppDomain __domain = __intp.AppDomain;
+            StackObject* ptr_of_this_method;
+            StackObject* __ret = ILIntepreter.Minus(__esp, 3);
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 1);
+            System.Int32 @value = (System.Int32)typeof(System.Int32).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            __intp.Free(ptr_of_this_method);
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 2);
+            MonoScript.selneRo.Battle.XMath.Vec2 @key = (MonoScript.selneRo.Battle.XMath.Vec2)typeof(MonoScript.selneRo.Battle.XMath.Vec2).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            __intp.Free(ptr_of_this_method);
+
+            ptr_of_this_method = ILIntepreter.Minus(__esp, 3);
+            System.Collections.Generic.Dictionary<MonoScript.selneRo.Battle.XMath.Vec2, System.Int32> instance_of_this_method = (System.Collections.Generic.Dictionary<MonoScript.selneRo.Battle.XMath.Vec2, System.Int32>)typeof(System.Collections.Generic.Dictionary<MonoScript.selneRo.Battle.XMath.Vec2, System.Int32>).CheckCLRTypes(StackObject.ToObject(ptr_of_this_method, __domain, __mStack));
+            __intp.Free(ptr_of_this_method);
+
+            instance_of_this_method.Add(@key, @value);
+            return __ret;
+        }
+    }
+}

@@ -1,8 +1,5 @@
 using FairyGUI;
 using Assets.sources.Game.Loading;
-using Assets.sources.comm.Net;
-using Assets.sources.comm.Utility;
-using SoundsAndMusicManger;
 using UnityEngine;
 
 namespace Assets.sources.Game.Dialogs

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using Assets.sources.Game.Dialogs;
 using FairyGUI;
-using Framework.Util;
 using Model;
 using MonoScript.Env;
 using UnityEngine;
