@@ -13,6 +13,9 @@ namespace Launcher
         public string logUploadUrl;
         public bool device;
         public string resUrl;
+        public string apiUrl;
+        public string appInfoFile;
+        public NetworkReachability network = NetworkReachability.ReachableViaLocalAreaNetwork;
         public string debugDll;
 
         public static Options Parse(string[] args)
@@ -26,8 +29,21 @@ namespace Launcher
                     case "--frames": o.frames = int.Parse(Next()); break;
                     case "--persistent": o.persistentDataPath = Next(); break;
                     case "--log-upload": o.logUploadUrl = Next(); break;
+                    case "--device": o.device = true; break;
+                    case "--res": o.resUrl = Next(); break;
+                    case "--api": o.apiUrl = Next(); break;
+                    case "--appinfo": o.appInfoFile = Next(); break;
+                    case "--debug-dll": o.debugDll = Next(); break;
+                    case "--network":
+                        string net = Next();
+                        o.network = net == "carrier" ? NetworkReachability.ReachableViaCarrierDataNetwork : net == "none" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                        break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
+            }
+            if (o.device && (o.resUrl == null || o.apiUrl == null || o.appInfoFile == null))
+            {
+                throw new ArgumentException("--device needs --res, --api and --appinfo");
             }
             return o;
         }
@@ -50,6 +66,7 @@ namespace Launcher
             {
                 Console.Error.WriteLine(e.Message);
                 Console.Error.WriteLine("usage: launcher [--frames N] [--persistent DIR] [--log-upload URL]");
+                Console.Error.WriteLine("       launcher --device --res URL --api URL --appinfo FILE [--network wifi|carrier|none] [--debug-dll URL] [...]");
                 return 2;
             }
             Run(options);
@@ -57,6 +74,18 @@ namespace Launcher
         }
 
         public static void Run(Options options)
+        {
+            Start(options);
+            for (int i = 0; i < options.frames; i++)
+            {
+                EngineLoop.Frame();
+                Thread.Sleep(2);
+            }
+            EngineLoop.Quit();
+        }
+
+        /// <summary>Applies the options and loads the launcher scene, which the next frame builds.</summary>
+        public static void Start(Options options)
         {
             if (options.persistentDataPath != null)
             {
@@ -66,14 +95,17 @@ namespace Launcher
             {
                 ThreadLog.s_reportUploadUrl = options.logUploadUrl;
             }
+            Application.internetReachability = options.network;
+            if (options.device)
+            {
+                // A device build: Android, not the editor, resources from the resource server.
+                Application.isEditor = false;
+                Application.platform = RuntimePlatform.Android;
+                EvvorioSDKConfig.baseUrl = options.apiUrl;
+                JavaSide.Register(options.appInfoFile);
+            }
             SceneManager.RegisterScene(LauncherScene.Name, () => LauncherScene.Build(options));
             SceneManager.LoadScene(LauncherScene.Name);
-            for (int i = 0; i < options.frames; i++)
-            {
-                EngineLoop.Frame();
-                Thread.Sleep(2);
-            }
-            EngineLoop.Quit();
         }
     }
 }

@@ -81,8 +81,7 @@ namespace Tests
 
         private static void Launch(Options options)
         {
-            SceneManager.RegisterScene(LauncherScene.Name, () => LauncherScene.Build(options));
-            SceneManager.LoadScene(LauncherScene.Name);
+            Program.Start(options);
             EngineLoop.Frame();
         }
 

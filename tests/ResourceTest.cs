@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -58,7 +59,10 @@ namespace Tests
         private readonly HttpListener _listener = new HttpListener();
         public readonly string folder;
         public readonly string url;
-        public int requests;
+        public readonly List<string> requests = new List<string>();
+
+        /// <summary>Answers a request under /API/; null gives a server error.</summary>
+        public Func<string, string> api;
 
         public FileServer(string folder)
         {
@@ -93,9 +97,25 @@ namespace Tests
                 {
                     return;
                 }
-                Interlocked.Increment(ref requests);
+                lock (requests)
+                {
+                    requests.Add(ctx.Request.Url.PathAndQuery);
+                }
                 string file = Path.Combine(folder, ctx.Request.Url.AbsolutePath.TrimStart('/'));
-                if (File.Exists(file))
+                if (ctx.Request.Url.AbsolutePath.StartsWith("/API/"))
+                {
+                    string body = api?.Invoke(ctx.Request.Url.AbsolutePath);
+                    if (body == null)
+                    {
+                        ctx.Response.StatusCode = 500;
+                    }
+                    else
+                    {
+                        var data = System.Text.Encoding.UTF8.GetBytes(body);
+                        ctx.Response.OutputStream.Write(data, 0, data.Length);
+                    }
+                }
+                else if (File.Exists(file))
                 {
                     var data = File.ReadAllBytes(file);
                     ctx.Response.OutputStream.Write(data, 0, data.Length);

@@ -1,5 +1,6 @@
 // Stand-in for UnityFS, the resource manager. In devMode an asset path names a file under the
-// Unity project root. Otherwise urls[0] serves manifest.json and the bundles it lists, each a zip
+// Unity project root. Otherwise urls[0] serves manifest.json (with useBaseManifest, the manifest
+// in StreamingAssets is used instead) and the bundles it lists, each a zip
 // archive (opened with the password of the arguments); bundles are downloaded into localPathRoot
 // and assets are read out of them. Loads finish on the main thread in a later frame.
 using System;
@@ -186,12 +187,14 @@ namespace UnityFS
                 JobScheduler.DispatchMain(() => Ready(args));
                 return;
             }
+            Directory.CreateDirectory(args.localPathRoot);
             Task.Run(async () =>
             {
                 try
                 {
-                    string json = await Http.GetStringAsync(args.urls[0] + "manifest.json");
-                    var manifest = JsonSerializer.Deserialize<BundleManifest>(json, new JsonSerializerOptions { IncludeFields = true });
+                    // The base manifest is the one that ships in the app.
+                    var manifest = args.useBaseManifest ? Utils.Helpers.ReadSAManifestFile() ?? new BundleManifest() :
+                        JsonSerializer.Deserialize<BundleManifest>(await Http.GetStringAsync(args.urls[0] + "manifest.json"), new JsonSerializerOptions { IncludeFields = true });
                     JobScheduler.DispatchMain(() =>
                     {
                         _manifest = manifest;
