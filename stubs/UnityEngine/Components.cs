@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's components that draw, animate or lay out: nothing is drawn, they
 // keep the state a caller sets so that it can be read back.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -20,6 +21,40 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
+    }
+
+    public class TrailRenderer : Renderer
+    {
+        public float widthMultiplier { get; set; } = 1;
+
+        /// <summary>How often the trail was cleared.</summary>
+        public int clearCount { get; private set; }
+
+        public void Clear()
+        {
+            clearCount++;
+        }
+    }
+
+    /// <summary>
+    /// A camera draws nothing. Camera.main is the first enabled camera of the scene; a screen point
+    /// is the point in the camera's frame, moved to the middle of its pixel rect.
+    /// </summary>
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Camera>()).FirstOrDefault(c => c.enabled); }
+        }
+
+        public int pixelWidth { get; set; } = Screen.width;
+
+        public int pixelHeight { get; set; } = Screen.height;
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            return transform.InverseTransformPoint(position) + new Vector3(pixelWidth / 2f, pixelHeight / 2f, 0);
+        }
     }
 
     public class Animator : Behaviour

@@ -19,6 +19,8 @@ namespace UnityEngine
         public static float Cos(float f) => (float)Math.Cos(f);
 
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
+
+        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
 
     [Serializable]
@@ -71,6 +73,10 @@ namespace UnityEngine
 
         public static Vector3 one => new Vector3(1, 1, 1);
 
+        public static Vector3 right => new Vector3(1, 0, 0);
+
+        public static Vector3 forward => new Vector3(0, 0, 1);
+
         public static Vector3 positiveInfinity => new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -83,6 +89,19 @@ namespace UnityEngine
 
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
+        public static Vector3 Normalize(Vector3 v)
+        {
+            float m = v.magnitude;
+            return m > 1e-5f ? v * (1 / m) : zero;
+        }
+
+        /// <summary>The angle between two directions in degrees, 0 to 180.</summary>
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            float d = from.magnitude * to.magnitude;
+            return d < 1e-15f ? 0 : (float)(Math.Acos(Math.Clamp((from.x * to.x + from.y * to.y + from.z * to.z) / d, -1, 1)) * 180 / Math.PI);
+        }
+
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -91,6 +110,11 @@ namespace UnityEngine
 
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
+        /// <summary>Equal when closer than 1e-5, as the engine compares them.</summary>
+        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
+
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+
         public bool Equals(Vector3 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z);
 
         public override bool Equals(object other) => other is Vector3 v && Equals(v);
@@ -98,6 +122,13 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(x, y, z);
 
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
+    }
+
+    public static class Random
+    {
+        private static readonly System.Random _random = new System.Random();
+
+        public static float Range(float min, float max) => min + (float)_random.NextDouble() * (max - min);
     }
 
     [Serializable]

@@ -401,6 +401,17 @@ namespace UnityEngine
             return children.ToList().GetEnumerator();
         }
 
+        public Vector3 localEulerAngles
+        {
+            get { return localRotation.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
+        }
+
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+        }
+
         public Quaternion rotation
         {
             get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
@@ -564,8 +575,10 @@ namespace UnityEngine
         {
             for (var t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
+                // A message with no value goes to the method without parameters where there are both.
                 var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length <= 1);
+                    .Where(x => x.Name == methodName && x.GetParameters().Length <= 1)
+                    .OrderBy(x => x.GetParameters().Length == (value == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
                 if (m != null)
                 {
                     var ret = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });

@@ -120,7 +120,7 @@ namespace UnityFS
         }
 
         /// <summary>A TextAsset for data, a Texture2D of the image's size for .png/.jpg, a GameObject for a .prefab.</summary>
-        public object GetObject()
+        public object GetObject(Type type = null)
         {
             if (_object == null && isValid)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using Model.Managers;
 using MonoScript.Common;
 using UnityEngine;
 

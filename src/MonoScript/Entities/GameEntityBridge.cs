@@ -1,7 +1,6 @@
 using UnityEngine;
 using FairyGUI;
 using Model;
-using Framework.Util;
 
 //将Game逻辑里的Entity和C#中的Entity做一下粗略区分。
 namespace MonoScript.Entities
