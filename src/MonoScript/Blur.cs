@@ -39,14 +39,16 @@ namespace MonoScript
             if (!SystemInfo.supportsImageEffects || !shader || !shader.isSupported)
             {
                 enabled = false;
-            }else if (_material == null)
+            }else
             {
-                // The count only rises on the enable that creates the material, while every
-                // OnDisable lowers it, so with several instances it can go below zero and the
-                // material stays alive.
+                // Every enable counts, as every OnDisable lowers the count, so the material lives
+                // until the last blur is disabled.
                 _ref += 1;
-                _material = new Material(shader);
-                _material.hideFlags = HideFlags.HideAndDontSave;
+                if (_material == null)
+                {
+                    _material = new Material(shader);
+                    _material.hideFlags = HideFlags.HideAndDontSave;
+                }
             }
 
         }

@@ -96,6 +96,8 @@ namespace UnityEngine
     public static class SystemInfo
     {
         /// <summary>In megabytes, as the engine reports it.</summary>
+        public static bool supportsImageEffects { get; set; } = true;
+
         public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
     }
 }

@@ -2,6 +2,7 @@
 // keep the state a caller sets so that it can be read back.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -54,6 +55,27 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             return transform.InverseTransformPoint(position) + new Vector3(pixelWidth / 2f, pixelHeight / 2f, 0);
+        }
+
+        public RenderTexture targetTexture { get; set; }
+
+        public Matrix4x4 worldToCameraMatrix { get; set; } = Matrix4x4.identity;
+
+        public Matrix4x4 projectionMatrix { get; set; } = Matrix4x4.identity;
+
+        /// <summary>The textures rendered into, in order; null stands for the screen.</summary>
+        public readonly List<RenderTexture> renderedInto = new List<RenderTexture>();
+
+        /// <summary>Draws the camera's view into its target, through the enabled image effects on its object.</summary>
+        public void Render()
+        {
+            renderedInto.Add(targetTexture);
+            var frame = new RenderTexture(targetTexture?.width ?? pixelWidth, targetTexture?.height ?? pixelHeight, 24);
+            foreach (var effect in gameObject.GetComponents<MonoBehaviour>().Where(b => b.enabled))
+            {
+                var m = effect.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                m?.Invoke(effect, new object[] { frame, targetTexture });
+            }
         }
     }
 

@@ -124,6 +124,84 @@ namespace UnityEngine
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
+    [Serializable]
+    public struct Vector4
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Vector4(float x, float y, float z, float w)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+            this.w = w;
+        }
+
+        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1}, {w:F1})";
+    }
+
+    /// <summary>A 4x4 matrix, element [row, column].</summary>
+    [Serializable]
+    public struct Matrix4x4 : IEquatable<Matrix4x4>
+    {
+        private float[] _m;
+
+        public float this[int row, int column]
+        {
+            get { return _m == null ? (row == column ? 1 : 0) : _m[row * 4 + column]; }
+            set
+            {
+                if (_m == null)
+                {
+                    _m = identity._m;
+                }
+                _m[row * 4 + column] = value;
+            }
+        }
+
+        public static Matrix4x4 identity
+        {
+            get { return new Matrix4x4 { _m = new float[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 } }; }
+        }
+
+        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        {
+            var r = new Matrix4x4 { _m = new float[16] };
+            for (int i = 0; i < 4; i++)
+            {
+                for (int j = 0; j < 4; j++)
+                {
+                    float sum = 0;
+                    for (int k = 0; k < 4; k++)
+                    {
+                        sum += a[i, k] * b[k, j];
+                    }
+                    r._m[i * 4 + j] = sum;
+                }
+            }
+            return r;
+        }
+
+        public bool Equals(Matrix4x4 other)
+        {
+            for (int i = 0; i < 16; i++)
+            {
+                if (this[i / 4, i % 4] != other[i / 4, i % 4])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public override bool Equals(object other) => other is Matrix4x4 m && Equals(m);
+
+        public override int GetHashCode() => this[0, 0].GetHashCode();
+    }
+
     public static class Random
     {
         private static readonly System.Random _random = new System.Random();
@@ -223,6 +301,8 @@ namespace UnityEngine
         }
 
         public static Color black => new Color(0, 0, 0, 1);
+
+        public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1);
     }
 
     [Serializable]
