@@ -28,7 +28,7 @@ namespace Tests
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid().ToString("N"));
         private readonly FileServer _server;
-        private readonly List<string> _log = new List<string>();
+        private readonly LoggedLines _log = new LoggedLines();
         private readonly BundleManifest _manifest = new BundleManifest { tag = "r1" };
         private Func<string> _answer;
 
@@ -38,7 +38,6 @@ namespace Tests
             Application.persistentDataPath = Path.Combine(_dir, "persistent");
             _server = new FileServer(Path.Combine(_dir, "res")) { api = path => path == "/API/Server/checkversion" ? _answer() : null };
             _answer = () => Answer(_server.url);
-            Application.logMessageReceived += Record;
             Bundle("code", UnityFS.BundleLoad.Startup, ("Assets/data/code/Hotfix.dll.bytes", File.ReadAllBytes(Path.Combine(Application.dataPath, "data/code/Hotfix.dll.bytes"))));
             typeof(GameLoading).GetField("_simpleLoad", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
             ResetWaitDialog();
@@ -48,7 +47,7 @@ namespace Tests
         public override void Dispose()
         {
             EngineLoop.Quit();
-            Application.logMessageReceived -= Record;
+            _log.Dispose();
             Application.isEditor = true;
             Application.platform = RuntimePlatform.LinuxEditor;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -61,22 +60,6 @@ namespace Tests
             typeof(GameLoading).GetField("_packDownloader", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             _server.Dispose();
             base.Dispose();
-        }
-
-        private void Record(string condition, string stackTrace, LogType type)
-        {
-            lock (_log)
-            {
-                _log.Add(condition);
-            }
-        }
-
-        private bool Logged(string part)
-        {
-            lock (_log)
-            {
-                return _log.Any(l => l.Contains(part));
-            }
         }
 
         private int Requests(string part)
@@ -167,7 +150,7 @@ namespace Tests
             Assert.Equal((99, "http://store/", false), Check(Answer("http://res/", forceUrl: "http://store/")));
             Assert.Equal((-2, "", false), Check(""));
             Assert.Equal((-3, "", false), Check("not json"));
-            Assert.True(Logged("[http] ELT_ReqDataError 200 request: content:not json"));
+            Assert.True(_log.Has("[http] ELT_ReqDataError 200 request: content:not json"));
             Assert.Equal((-3, "", false), Check("{\"status\":0,\"msg\":\"closed\"}"));
             Assert.Equal(500, Check(null).Item1);
             Assert.Equal("demo", EvvorioSDKConfig.appInfo.appId);
@@ -241,7 +224,7 @@ namespace Tests
             EngineLoop.Reset();
             int before = _server.requests.Count(r => !r.StartsWith("/API") && r != "/manifest.json");
             Boot();
-            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && Logged("init inject hotfix finished...")));
+            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
             Assert.Equal(before, _server.requests.Count(r => !r.StartsWith("/API") && r != "/manifest.json"));
             Assert.Equal("r1", EvvorioSDKConfig.resVersion);
         }
@@ -252,8 +235,8 @@ namespace Tests
             Bundle("ui_base", UnityFS.BundleLoad.Important, ("Assets/data/ui/common_fui.bytes", Encoding.UTF8.GetBytes("<package name=\"common\"/>")));
             _answer = () => Answer(_server.url, audit: true);
             Boot();
-            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && Logged("init inject hotfix finished...")));
-            Assert.False(Logged("download task:"));
+            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
+            Assert.False(_log.Has("download task:"));
             Assert.Equal(0, Requests("ui_base"));
         }
 
@@ -283,7 +266,7 @@ namespace Tests
             File.Copy(Path.Combine(Application.dataPath, "data/code/Hotfix.dll.bytes"), Path.Combine(_dir, "res", "debug.dll.bytes"));
             Bundle("code", UnityFS.BundleLoad.Startup);
             Boot(debugDll: _server.url + "debug.dll.bytes");
-            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && Logged("init inject hotfix finished...")));
+            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
             Assert.Equal(1, Requests("/debug.dll.bytes?version="));
         }
 
@@ -291,17 +274,14 @@ namespace Tests
         public void RestartLoadsTheLauncherSceneAgain()
         {
             Boot();
-            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && Logged("init inject hotfix finished...")));
+            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
             var first = Init.Instance;
-            lock (_log)
-            {
-                _log.Clear();
-            }
+            _log.Clear();
             Init.restartGame();
-            Assert.True(Until(() => Logged("Dump Resource Leaks End")));
-            Assert.True(Until(() => Init.Instance != null && Init.Instance != first && ILScriptSystem.Instance().HotfixAssembly != null && Logged("init inject hotfix finished...")));
+            Assert.True(Until(() => _log.Has("Dump Resource Leaks End")));
+            Assert.True(Until(() => Init.Instance != null && Init.Instance != first && ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
             Assert.True(first == null);
-            Assert.True(Logged("OnInitialized"));
+            Assert.True(_log.Has("OnInitialized"));
         }
     }
 }

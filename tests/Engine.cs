@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +30,54 @@ namespace Tests
         public virtual void Dispose()
         {
             EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>Keeps the lines the engine logs while it lives.</summary>
+    public sealed class LoggedLines : IDisposable
+    {
+        private readonly List<string> _lines = new List<string>();
+
+        public LoggedLines()
+        {
+            Application.logMessageReceived += Record;
+        }
+
+        private void Record(string condition, string stackTrace, LogType type)
+        {
+            lock (_lines)
+            {
+                _lines.Add(condition);
+            }
+        }
+
+        public string[] lines
+        {
+            get
+            {
+                lock (_lines)
+                {
+                    return _lines.ToArray();
+                }
+            }
+        }
+
+        public bool Has(string part)
+        {
+            return lines.Any(l => l.Contains(part));
+        }
+
+        public void Clear()
+        {
+            lock (_lines)
+            {
+                _lines.Clear();
+            }
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= Record;
         }
     }
 }

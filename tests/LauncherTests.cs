@@ -47,36 +47,19 @@ namespace Tests
 
     public class LauncherTests : EngineTest
     {
-        private readonly List<string> _log = new List<string>();
+        private readonly LoggedLines _log = new LoggedLines();
         private readonly string _persistent = Path.Combine(Path.GetTempPath(), "persistent-" + Guid.NewGuid().ToString("N"));
 
         public LauncherTests()
         {
             Application.persistentDataPath = _persistent;
-            Application.logMessageReceived += Record;
         }
 
         public override void Dispose()
         {
             EngineLoop.Quit();
-            Application.logMessageReceived -= Record;
+            _log.Dispose();
             base.Dispose();
-        }
-
-        private void Record(string condition, string stackTrace, LogType type)
-        {
-            lock (_log)
-            {
-                _log.Add(condition);
-            }
-        }
-
-        private bool Logged(string part)
-        {
-            lock (_log)
-            {
-                return _log.Any(l => l.Contains(part));
-            }
         }
 
         private static void Launch(Options options)
@@ -109,9 +92,9 @@ namespace Tests
                 Assert.Equal("Hotfix", ILScriptSystem.Instance().HotfixAssembly.GetName().Name);
                 Assert.Equal(new byte[] { 1, 2, 3 }, PatchManager.patches.Last());
                 Assert.Equal(patches + 1, PatchManager.patches.Count);
-                Assert.True(Logged("start init res..."));
-                Assert.True(Logged("run in mono mode"));
-                Assert.True(Logged("init inject hotfix finished..."));
+                Assert.True(_log.Has("start init res..."));
+                Assert.True(_log.Has("run in mono mode"));
+                Assert.True(_log.Has("init inject hotfix finished..."));
             }
             finally
             {
@@ -120,11 +103,7 @@ namespace Tests
 
             // The file log writes a line each 10 ms on its own thread.
             Thread.Sleep(1500);
-            string[] lines;
-            lock (_log)
-            {
-                lines = _log.SkipWhile(l => !l.Contains("callSDK func:initUnityMsgBridge")).ToArray();
-            }
+            string[] lines = _log.lines.SkipWhile(l => !l.Contains("callSDK func:initUnityMsgBridge")).ToArray();
             EngineLoop.Quit();
             Assert.Null(ILScriptSystem.Instance().HotfixAssembly);
             string text = File.ReadAllText(Path.Combine(_persistent, "log.txt"));
@@ -133,7 +112,7 @@ namespace Tests
             Assert.All(lines, l => Assert.Contains("condition: " + l + "\r\n", text));
 
             Launch(new Options());
-            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && Logged("init inject hotfix finished...")));
+            Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
             Assert.Equal(patches + 1, PatchManager.patches.Count);
         }
 

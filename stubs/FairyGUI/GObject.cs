@@ -52,12 +52,12 @@ namespace FairyGUI
     /// <summary>Shows an engine object inside the UI.</summary>
     public class GoWrapper
     {
+        private readonly GameObject _wrapTarget;
+
         public GoWrapper(GameObject go)
         {
-            wrapTarget = go;
+            _wrapTarget = go;
         }
-
-        public GameObject wrapTarget { get; }
     }
 
     public class NTexture
@@ -88,12 +88,9 @@ namespace FairyGUI
     {
         public string name;
 
-        /// <summary>How often Play was called.</summary>
-        public int playCount { get; private set; }
-
+        /// <summary>Nothing is drawn, so there is nothing to move.</summary>
         public void Play()
         {
-            playCount++;
         }
     }
 
@@ -279,11 +276,11 @@ namespace FairyGUI
 
     public class GGraph : GObject
     {
-        public GoWrapper nativeObject { get; private set; }
+        private GoWrapper _nativeObject;
 
         public void SetNativeObject(GoWrapper obj)
         {
-            nativeObject = obj;
+            _nativeObject = obj;
         }
     }
 

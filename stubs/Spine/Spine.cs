@@ -27,30 +27,17 @@ namespace Spine
             return Items.Take(Count).ToArray();
         }
 
-        public Enumerator GetEnumerator()
-        {
-            return new Enumerator(this);
-        }
-
+        /// <summary>What the bindings make is a default enumerator, over no list.</summary>
         public struct Enumerator
         {
-            private readonly ExposedList<T> _list;
-            private int _index;
-
-            internal Enumerator(ExposedList<T> list)
-            {
-                _list = list;
-                _index = -1;
-            }
-
             public T Current
             {
-                get { return _list.Items[_index]; }
+                get { return default; }
             }
 
             public bool MoveNext()
             {
-                return _list != null && ++_index < _list.Count;
+                return false;
             }
         }
     }
@@ -167,7 +154,6 @@ namespace Spine
 
     public class SkeletonData
     {
-        public string name;
         public readonly ExposedList<Skin> skins = new ExposedList<Skin>();
         public readonly ExposedList<Bone> bones = new ExposedList<Bone>();
         public readonly ExposedList<Animation> animations = new ExposedList<Animation>();

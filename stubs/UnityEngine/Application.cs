@@ -89,8 +89,6 @@ namespace UnityEngine
         public static float deltaTime { get; set; } = 1f / 30f;
 
         public static float time { get; internal set; }
-
-        public static int frameCount { get; internal set; }
     }
 
     public static class SystemInfo

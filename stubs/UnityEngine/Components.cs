@@ -28,12 +28,9 @@ namespace UnityEngine
     {
         public float widthMultiplier { get; set; } = 1;
 
-        /// <summary>How often the trail was cleared.</summary>
-        public int clearCount { get; private set; }
-
+        /// <summary>No trail is drawn, so there are no points to clear.</summary>
         public void Clear()
         {
-            clearCount++;
         }
     }
 
@@ -79,24 +76,18 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>Nothing is animated: a state asked for changes nothing.</summary>
     public class Animator : Behaviour
     {
-        /// <summary>The state last played on each layer.</summary>
-        public readonly Dictionary<int, string> playing = new Dictionary<int, string>();
-
         public void Play(string stateName, int layer)
         {
-            playing[layer] = stateName;
         }
     }
 
     public class Animation : Behaviour
     {
-        public string playing { get; private set; }
-
         public void CrossFade(string animation)
         {
-            playing = animation;
         }
     }
 

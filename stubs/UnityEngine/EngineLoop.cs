@@ -68,7 +68,6 @@ namespace UnityEngine
             {
                 action();
             }
-            Time.frameCount++;
             Time.time += Time.deltaTime;
         }
 
@@ -78,20 +77,6 @@ namespace UnityEngine
             {
                 Frame();
             }
-        }
-
-        /// <summary>Runs frames until the condition holds; false when it never did within maxFrames.</summary>
-        public static bool RunUntil(Func<bool> done, int maxFrames = 10000)
-        {
-            for (int i = 0; i < maxFrames; i++)
-            {
-                if (done())
-                {
-                    return true;
-                }
-                Frame();
-            }
-            return done();
         }
 
         /// <summary>Sends OnApplicationQuit, then destroys every object.</summary>

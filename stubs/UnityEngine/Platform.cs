@@ -38,12 +38,9 @@ namespace UnityEngine
     {
         public static bool autoSimulation { get; set; } = true;
 
-        /// <summary>The simulated time stepped so far.</summary>
-        public static float simulatedTime { get; private set; }
-
+        /// <summary>No bodies to move: a step changes nothing.</summary>
         public static void Simulate(float step)
         {
-            simulatedTime += step;
         }
     }
 

@@ -47,11 +47,8 @@ namespace UnityEngine
 
         public int anisoLevel { get; set; }
 
-        public bool restoreExpected { get; private set; }
-
         public void MarkRestoreExpected()
         {
-            restoreExpected = true;
         }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format)

@@ -14,9 +14,5 @@ namespace UnityEngine.Events
             _calls += call;
         }
 
-        public void Invoke()
-        {
-            _calls?.Invoke();
-        }
     }
 }
