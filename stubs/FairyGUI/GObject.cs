@@ -115,7 +115,7 @@ namespace FairyGUI
         public bool isDisposed { get; private set; }
 
         /// <summary>The objects whose size this one follows.</summary>
-        public readonly List<GObject> relations = new List<GObject>();
+        private readonly List<GObject> _relations = new List<GObject>();
 
         public EventListener onClick { get; } = new EventListener();
 
@@ -157,7 +157,7 @@ namespace FairyGUI
 
         public void AddRelation(GObject target, RelationType relationType)
         {
-            relations.Add(target);
+            _relations.Add(target);
         }
 
         public void RemoveFromParent()

@@ -340,16 +340,6 @@ namespace UnityEngine
             return gameObject.GetComponent(type);
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return gameObject.GetComponentInChildren<T>();
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
         internal virtual Component CloneFor(GameObject owner)
         {
             var c = (Component)MemberwiseClone();
