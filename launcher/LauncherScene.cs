@@ -26,10 +26,6 @@ namespace Launcher
             go.SetActive(false);
             var init = go.AddComponent<Init>();
             init.useAssetDatabase = !options.device;
-            if (options.resUrl != null)
-            {
-                init.resURLs = new[] { options.resUrl };
-            }
             if (options.debugDll != null)
             {
                 init.useDebugDll = true;

@@ -12,7 +12,6 @@ namespace Launcher
         public string persistentDataPath;
         public string logUploadUrl;
         public bool device;
-        public string resUrl;
         public string apiUrl;
         public string appInfoFile;
         public NetworkReachability network = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -30,7 +29,6 @@ namespace Launcher
                     case "--persistent": o.persistentDataPath = Next(); break;
                     case "--log-upload": o.logUploadUrl = Next(); break;
                     case "--device": o.device = true; break;
-                    case "--res": o.resUrl = Next(); break;
                     case "--api": o.apiUrl = Next(); break;
                     case "--appinfo": o.appInfoFile = Next(); break;
                     case "--debug-dll": o.debugDll = Next(); break;
@@ -41,9 +39,13 @@ namespace Launcher
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
-            if (o.device && (o.resUrl == null || o.apiUrl == null || o.appInfoFile == null))
+            if (o.device && (o.apiUrl == null || o.appInfoFile == null))
             {
-                throw new ArgumentException("--device needs --res, --api and --appinfo");
+                throw new ArgumentException("--device needs --api and --appinfo");
+            }
+            if (o.appInfoFile != null && !System.IO.File.Exists(o.appInfoFile))
+            {
+                throw new ArgumentException("no file " + o.appInfoFile);
             }
             return o;
         }
@@ -66,7 +68,7 @@ namespace Launcher
             {
                 Console.Error.WriteLine(e.Message);
                 Console.Error.WriteLine("usage: launcher [--frames N] [--persistent DIR] [--log-upload URL]");
-                Console.Error.WriteLine("       launcher --device --res URL --api URL --appinfo FILE [--network wifi|carrier|none] [--debug-dll URL] [...]");
+                Console.Error.WriteLine("       launcher --device --api URL --appinfo FILE [--network wifi|carrier|none] [--debug-dll URL] [...]");
                 return 2;
             }
             Run(options);

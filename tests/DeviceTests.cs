@@ -103,7 +103,7 @@ namespace Tests
         {
             string appInfo = Path.Combine(_dir, "appinfo.json");
             File.WriteAllText(appInfo, JsonSerializer.Serialize(new { appId = "demo", branch = "1", sdk }));
-            var options = new Options { device = true, resUrl = _server.url, apiUrl = _server.url, appInfoFile = appInfo, network = network, debugDll = debugDll };
+            var options = new Options { device = true, apiUrl = _server.url, appInfoFile = appInfo, network = network, debugDll = debugDll };
             Program.Start(options);
             EngineLoop.Frame();
             return options;
@@ -268,6 +268,26 @@ namespace Tests
             Boot(debugDll: _server.url + "debug.dll.bytes");
             Assert.True(Until(() => ILScriptSystem.Instance().HotfixAssembly != null && _log.Has("init inject hotfix finished...")));
             Assert.Equal(1, Requests("/debug.dll.bytes?version="));
+        }
+
+        [Fact]
+        public void DebugHotfixThatIsNotFoundIsLoggedAndTheFramesGoOn()
+        {
+            Boot(debugDll: _server.url + "missing.dll.bytes");
+            Assert.True(Until(() => _log.Has("BadImageFormatException")));
+            EngineLoop.Run(5);
+            Assert.Null(ILScriptSystem.Instance().HotfixAssembly);
+        }
+
+        [Fact]
+        public void BundleOfAnotherSizeThanTheManifestsIsRefused()
+        {
+            var code = _manifest.bundles.Single(b => b.name == "code");
+            code.size += 10;
+            File.WriteAllText(Path.Combine(_dir, "res", "manifest.json"), JsonSerializer.Serialize(_manifest, new JsonSerializerOptions { IncludeFields = true }));
+            Boot();
+            Assert.True(Until(() => _log.Has("resource manager: download code: " + (code.size - 10) + " bytes, the manifest says " + code.size)));
+            Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "bundles", "code")));
         }
 
         [Fact]

@@ -33,16 +33,17 @@ namespace Tests
             return new EffectInfoBridge { EffectName = name, EffectRes = "Assets/fx/fire.prefab", Animation = animation ?? new[] { "start", "loop" }, Scale = 1, PlayType = playType, FollowPath = follow };
         }
 
-        /// <summary>Plays once so that the prefab loads, then again on the loaded object from the pool.</summary>
+        /// <summary>Plays; a play made while the prefab still loads ends stopped, so it plays again on the loaded object from the pool.</summary>
         private EffectObject Loaded(EffectInfoBridge info, Func<EffectObject> play)
         {
-            var first = play();
-            Assert.False(first.isActive);
-            Assert.True(Until(() => Obj(first) != null));
-            // The game updates the manager each frame, which drops the stopped play from its list.
-            _manager.update(0);
             var effect = play();
-            Assert.Same(first, effect);
+            if (!effect.isActive)
+            {
+                Assert.True(Until(() => Obj(effect) != null));
+                // The game updates the manager each frame, which drops the stopped play from its list.
+                _manager.update(0);
+                Assert.Same(effect, play());
+            }
             Assert.True(effect.isActive);
             return effect;
         }
@@ -149,6 +150,9 @@ namespace Tests
             var effect = Loaded(info, () => _manager.playParticleOnMount(info, _entity, 1, 1));
             var other = _manager.playParticleOnMount(info, _entity, 1, 2);
             Assert.NotSame(effect, other);
+            // The prefab has loaded, so the second copy shows at once beside the first.
+            Assert.True(other.isActive);
+            Assert.True(Obj(effect).activeSelf && Obj(other).activeSelf);
             var copy = Info(animation: info.Animation.ToArray());
             effect.stopParticle();
             Assert.NotSame(effect, _manager.playParticleOnMount(copy, _entity, 1, 3));

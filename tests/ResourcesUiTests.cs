@@ -238,6 +238,9 @@ namespace Tests
             Assert.Equal("leg", fx.FindAny("foot,leg,arm").name);
             Assert.Null(fx.FindAny("foot,toe"));
             Assert.Same(fx, fx.FindAny("fx"));
+            // A component's name is its object's, so a renamed object is found by its new name.
+            fx.FindTransform("leg").gameObject.name = "foot";
+            Assert.Equal("foot", fx.FindAny("foot,arm").name);
 
             var arm = fx.FindTransform("arm");
             arm.localScale = new Vector3(2, 2, 2);

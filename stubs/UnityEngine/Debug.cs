@@ -75,6 +75,11 @@ namespace UnityEngine
             Write(LogType.Error, message);
         }
 
+        public static void LogException(Exception exception)
+        {
+            unityLogger.logHandler.LogException(exception, null);
+        }
+
         public static void LogFormat(string format, params object[] args)
         {
             unityLogger.logHandler.LogFormat(LogType.Log, null, format, args);

@@ -159,7 +159,18 @@ namespace UnityEngine
             while (_stack.Count > 0 && !done)
             {
                 var top = _stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    // The engine logs the exception and ends only this coroutine.
+                    Debug.LogException(e);
+                    break;
+                }
+                if (!more)
                 {
                     _stack.Pop();
                     continue;

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         internal static bool IsNull(Object o)
         {
@@ -203,7 +203,6 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
-            c.name = name;
             if (c is Transform t && components.Count > 0)
             {
                 // A RectTransform takes the place of the object's Transform.
@@ -324,6 +323,13 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+
+        /// <summary>The name of the component's GameObject.</summary>
+        public override string name
+        {
+            get { return gameObject?.name; }
+            set { gameObject.name = value; }
+        }
 
         public Transform transform
         {
@@ -560,7 +566,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Calls the named method, private ones included, as the engine's messages do.</summary>
+        /// <summary>Calls the named method, private ones included, as the engine's messages do; what it throws is logged.</summary>
         public void SendMessage(string methodName, object value = null)
         {
             for (var t = GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -571,7 +577,17 @@ namespace UnityEngine
                     .OrderBy(x => x.GetParameters().Length == (value == null ? 0 : 1) ? 0 : 1).FirstOrDefault();
                 if (m != null)
                 {
-                    var ret = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+                    object ret;
+                    try
+                    {
+                        ret = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+                    }
+                    catch (TargetInvocationException thrown)
+                    {
+                        // The engine logs what a message throws and goes on.
+                        Debug.LogException(thrown.InnerException);
+                        return;
+                    }
                     if (ret is IEnumerator e && methodName == "Start")
                     {
                         StartCoroutine(e);

@@ -2,7 +2,8 @@
 // Unity project root. Otherwise urls[0] serves manifest.json (with useBaseManifest, the manifest
 // in StreamingAssets is used instead) and the bundles it lists, each a zip
 // archive (opened with the password of the arguments); bundles are downloaded into localPathRoot
-// and assets are read out of them. Loads finish on the main thread in a later frame.
+// and assets are read out of them. Loads finish on the main thread in a later frame. The assets
+// alive are kept by path, so that a path loading or loaded hands back the same asset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -94,14 +95,14 @@ namespace UnityFS
             get { return !isLoaded || isValid; }
         }
 
-        /// <summary>Raised on the main thread once the load ends, also on failure; a handler added afterwards is called in a later frame.</summary>
+        /// <summary>Raised on the main thread once the load ends, also on failure; a handler added afterwards is called at once.</summary>
         public event Action<UAsset> completed
         {
             add
             {
                 if (isLoaded)
                 {
-                    JobScheduler.DispatchMain(() => value(this));
+                    value(this);
                 }
                 else
                 {
@@ -161,7 +162,7 @@ namespace UnityFS
         private static ResourceManagerArgs _args = new ResourceManagerArgs { devMode = true };
         private static BundleManifest _manifest;
         private static IAssetsAnalyzer _analyzer;
-        private static readonly List<WeakReference<UAsset>> _assets = new List<WeakReference<UAsset>>();
+        private static readonly Dictionary<string, WeakReference<UAsset>> _assets = new Dictionary<string, WeakReference<UAsset>>();
         private static readonly Dictionary<string, Task> _downloads = new Dictionary<string, Task>();
 
         public static string tag
@@ -176,10 +177,11 @@ namespace UnityFS
 
         internal static IResourceManagerListener Listener { get; private set; }
 
+        /// <summary>Starts a new manager: the assets of the one before are forgotten.</summary>
         public static void Initialize(ResourceManagerArgs args)
         {
+            Close();
             _args = args;
-            _manifest = null;
             _analyzer = args.listDataPath != null ? new AssetListAnalyzer() : null;
             JobScheduler.Initialize();
             if (args.devMode)
@@ -227,10 +229,15 @@ namespace UnityFS
         public static UAsset LoadAsset(string assetPath, Type type)
         {
             JobScheduler.Initialize();
-            var asset = new UAsset(assetPath, type);
+            UAsset asset;
             lock (_assets)
             {
-                _assets.Add(new WeakReference<UAsset>(asset));
+                if (_assets.TryGetValue(assetPath, out var alive) && alive.TryGetTarget(out asset) && asset.isAlive)
+                {
+                    return asset;
+                }
+                asset = new UAsset(assetPath, type);
+                _assets[assetPath] = new WeakReference<UAsset>(asset);
             }
             _analyzer?.OnAssetOpen(assetPath);
             if (_args.devMode)
@@ -294,7 +301,7 @@ namespace UnityFS
         {
             lock (_assets)
             {
-                foreach (var weak in _assets)
+                foreach (var weak in _assets.Values)
                 {
                     if (weak.TryGetTarget(out var asset))
                     {
@@ -377,6 +384,12 @@ namespace UnityFS
                                         job.progress = Math.Min(1f, (float)done / bundle.size);
                                     }
                                 }
+                            }
+                            long got = new FileInfo(part).Length;
+                            if (got != bundle.size)
+                            {
+                                File.Delete(part);
+                                throw new IOException(got + " bytes, the manifest says " + bundle.size);
                             }
                             File.Move(part, LocalPath(bundle.name), true);
                             if (job != null)
