@@ -61,6 +61,15 @@ namespace Tests
 
         private int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
 
+        /// <summary>The next connection to the listener, read with a time limit.</summary>
+        private TcpClient Accept()
+        {
+            var accept = _listener.AcceptTcpClientAsync();
+            Assert.True(accept.Wait(5000), "no connection");
+            accept.Result.GetStream().ReadTimeout = 5000;
+            return accept.Result;
+        }
+
         private (ChatSessionManager, NetworkStream) Connect(List<byte[]> packets)
         {
             var session = new GameObject("chat").AddComponent<ChatSessionManager>();
@@ -74,7 +83,7 @@ namespace Tests
                 packets.Add(bytes.ToArray());
             };
             session.Connect("127.0.0.1", Port);
-            var client = _listener.AcceptTcpClient();
+            var client = Accept();
             client.NoDelay = true;
             return (session, client.GetStream());
         }
@@ -82,7 +91,6 @@ namespace Tests
         private static byte[] ReadExactly(NetworkStream stream, int count)
         {
             var buf = new byte[count];
-            stream.ReadTimeout = 5000;
             stream.ReadExactly(buf, 0, count);
             return buf;
         }
@@ -100,9 +108,8 @@ namespace Tests
             session.Send(7, new byte[] { 9, 8, 7 }, 0x01020304);
             Assert.Equal(new byte[] { 1, 0xF1, 1, 2, 3, 4, 7, 0, 0, 0, 3, 9, 8, 7 }, ReadExactly(stream, 14));
             session.Send(300, new byte[] { 5 });
-            var bare = ReadExactly(stream, 8);
-            Assert.Equal(0, bare[1] & PackProtocol.FIRST_BYTE_MASK_HAS_SYNSEQ);
-            Assert.Equal(new byte[] { 1, 44, 0, 0, 0, 1, 5 }, bare.Where((b, i) => i != 1).ToArray());
+            // Without a session the frame stays encrypted, with no sequence.
+            Assert.Equal(new byte[] { 1, 0xD1, 44, 0, 0, 0, 1, 5 }, ReadExactly(stream, 8));
         }
 
         [Fact]
@@ -142,7 +149,7 @@ namespace Tests
             var logger = new GameObject("log").AddComponent<GameLogger>();
             logger.SetLevel(ELogLevel.WARN);
             logger.SetRemote("127.0.0.1", Port);
-            var remote = new StreamReader(_listener.AcceptTcpClient().GetStream());
+            var remote = new StreamReader(Accept().GetStream());
 
             UnityEngine.Debug.Log("dropped");
             UnityEngine.Debug.LogWarning("keep {braces}");
@@ -156,8 +163,10 @@ namespace Tests
             Assert.EndsWith("][net/chat] lost 3", log.lines[1].text);
             Assert.EndsWith("][net/chat] null", log.lines[2].text);
             Assert.EndsWith("][Unity/Debug] System.Exception: boom", log.lines[3].text);
-            var sent = Enumerable.Range(0, 4).Select(_ => remote.ReadLine()).ToArray();
-            Assert.Equal(log.lines.Select(l => l.text), sent);
+            // The remote line reads the clock apart from the console line: what follows the time is the same.
+            string AfterTime(string line) => line.Substring(line.IndexOf(']') + 1);
+            var sent = Enumerable.Range(0, 4).Select(_ => AfterTime(remote.ReadLine())).ToArray();
+            Assert.Equal(log.lines.Select(l => AfterTime(l.text)), sent);
 
             UnityEngine.Object.DestroyImmediate(logger);
             UnityEngine.Debug.Log("after");

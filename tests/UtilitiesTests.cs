@@ -206,14 +206,18 @@ namespace Tests
             EngineLoop.Run(5);
             Assert.Equal(new[] { "a start", "a end", "b" }, log);
 
-            var worker = new Thread(() => exec.Invoke(() => log.Add("from worker")));
+            var worker = new Thread(() =>
+            {
+                exec.Invoke(() => log.Add("progress"));
+                exec.Invoke(() => log.Add("finished"));
+            });
             worker.Start();
             worker.Join();
             Assert.Equal(3, log.Count);
             EngineLoop.Frame();
-            Assert.Equal("from worker", log[3]);
+            Assert.Equal(new[] { "progress", "finished" }, log.GetRange(3, 2));
             exec.Invoke(() => log.Add("main"));
-            Assert.Equal("main", log[4]);
+            Assert.Equal("main", log[5]);
         }
 
         [Fact]

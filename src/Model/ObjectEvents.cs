@@ -4,42 +4,42 @@ using System.Reflection;
 
 namespace Model
 {
-	/// <summary>
-	/// The assemblies of the program by name, and the hotfix assembly beside them.
-	/// </summary>
-	public sealed class ObjectEvents
-	{
-		private static ObjectEvents _instance;
+    /// <summary>
+    /// The assemblies of the program by name, and the hotfix assembly beside them.
+    /// </summary>
+    public sealed class ObjectEvents
+    {
+        private static ObjectEvents _instance;
 
-		private readonly Dictionary<string, Assembly> _assemblies = new Dictionary<string, Assembly>();
+        private readonly Dictionary<string, Assembly> _assemblies = new Dictionary<string, Assembly>();
 
-		public static ObjectEvents Instance
-		{
-			get
-			{
-				if (_instance == null)
-				{
-					_instance = new ObjectEvents();
-				}
-				return _instance;
-			}
-		}
+        public static ObjectEvents Instance
+        {
+            get
+            {
+                if (_instance == null)
+                {
+                    _instance = new ObjectEvents();
+                }
+                return _instance;
+            }
+        }
 
-		public Assembly HotfixAssembly { get; set; }
+        public Assembly HotfixAssembly { get; set; }
 
-		public void Add(string name, Assembly assembly)
-		{
-			_assemblies[name] = assembly;
-		}
+        public void Add(string name, Assembly assembly)
+        {
+            _assemblies[name] = assembly;
+        }
 
-		public Assembly[] GetAll()
-		{
-			return _assemblies.Values.ToArray();
-		}
+        public Assembly[] GetAll()
+        {
+            return _assemblies.Values.ToArray();
+        }
 
-		public static void Close()
-		{
-			_instance = null;
-		}
-	}
+        public static void Close()
+        {
+            _instance = null;
+        }
+    }
 }

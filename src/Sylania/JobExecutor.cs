@@ -36,11 +36,9 @@ namespace Sylania
                     {
                         while (_asyncCalls.Count > 0)
                         {
-                            // Drains from the end, so actions queued in one frame run newest
-                            // first, not in the order they were added.
-                            int last = _asyncCalls.Count - 1;
-                            Action action = _asyncCalls[last];
-                            _asyncCalls.RemoveAt(last);
+                            // Drains from the front, so actions run in the order they were queued.
+                            Action action = _asyncCalls[0];
+                            _asyncCalls.RemoveAt(0);
                             // Actions run while the lock is held, so a worker calling Invoke
                             // blocks until the whole batch finishes.
                             action();

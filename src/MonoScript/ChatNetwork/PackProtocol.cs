@@ -48,9 +48,7 @@ namespace MonoScript.ChatNetwork
             }
             else
             {
-                // The flag XOR MASK clears that flag and also clears bit 7, so a clear here also
-                // drops the encrypt flag.
-                return (byte)(bs&(FIRST_BYTE_MASK_COMPRESS^MASK));
+                return (byte)(bs&~FIRST_BYTE_MASK_COMPRESS);
             }
         }
 
@@ -67,7 +65,7 @@ namespace MonoScript.ChatNetwork
             }
             else
             {
-                return (byte)(bs & (FIRST_BYTE_MASK_HAS_SYNSEQ^MASK));
+                return (byte)(bs & ~FIRST_BYTE_MASK_HAS_SYNSEQ);
             }
         }
 
@@ -84,7 +82,7 @@ namespace MonoScript.ChatNetwork
             }
             else
             {
-                return (byte)(bs & (FIRST_BYTE_MASK_4_BYTE_LENGTH ^ MASK));
+                return (byte)(bs & ~FIRST_BYTE_MASK_4_BYTE_LENGTH);
             }
         }
     }

@@ -134,7 +134,7 @@ namespace MonoScript.selneRo.Trie
             var left = 0;
             var right = left;
             // Window scan: a full match masks left..right and restarts after it, a prefix grows
-            // the window, a miss shifts left by one.
+            // the window until the text ends, a miss shifts left by one.
             do
             {
                 // For "abcd" with listed "bc": "a" misses, "b" is a prefix, "bc" matches, so
@@ -152,7 +152,7 @@ namespace MonoScript.selneRo.Trie
                     right = left;
                     continue;
                 }
-                if (result == 0)
+                if (result == 0 && right + 1 < words.Length)
                 {
                     // found word node
                     right++;
