@@ -144,15 +144,23 @@ namespace Tests
         }
 
         [Fact]
+        public void TwoPlaysOfOneEntryOneAfterTheOtherBothShow()
+        {
+            var info = Info();
+            var first = Loaded(info, () => _manager.playParticleOnMount(info, _entity, 1, 1));
+            // The prefab has loaded, so the second copy shows at once beside the first.
+            var second = _manager.playParticleOnMount(info, _entity, 1, 2);
+            Assert.True(second.isActive);
+            Assert.True(Obj(first).activeSelf && Obj(second).activeSelf);
+        }
+
+        [Fact]
         public void PoolReusesStoppedEffectsAndRefusesNegativeIds()
         {
             var info = Info();
             var effect = Loaded(info, () => _manager.playParticleOnMount(info, _entity, 1, 1));
             var other = _manager.playParticleOnMount(info, _entity, 1, 2);
             Assert.NotSame(effect, other);
-            // The prefab has loaded, so the second copy shows at once beside the first.
-            Assert.True(other.isActive);
-            Assert.True(Obj(effect).activeSelf && Obj(other).activeSelf);
             var copy = Info(animation: info.Animation.ToArray());
             effect.stopParticle();
             Assert.NotSame(effect, _manager.playParticleOnMount(copy, _entity, 1, 3));
