@@ -257,5 +257,22 @@ namespace Tests
             Assert.False(fxGo.activeSelf);
             Assert.False(((GameObject)null).SetActiveEx(true, true));
         }
+
+        [Fact]
+        public void ChildrenOfAPrefabAlreadyLoadedGetTheirCopyAndCallback()
+        {
+            Write("Assets/data/box.prefab", "box");
+            using var log = new LoggedLines();
+            var parent = new GameObject("parent");
+            var loaded = new List<GameObject>();
+            var first = parent.CreateChildFromAsset("first", "Assets/data/box.prefab", loaded.Add);
+            Assert.True(Until(() => loaded.Count == 1));
+            var second = parent.CreateChildFromAsset("second", "Assets/data/box.prefab", go => { loaded.Add(go); throw new InvalidOperationException("callback"); });
+            Assert.True(Until(() => loaded.Count == 2));
+            Assert.Equal(new[] { first, second }, loaded);
+            Assert.True(log.Has("callback"));
+            Assert.NotNull(first.FindTransform("box"));
+            Assert.NotNull(second.FindTransform("box"));
+        }
     }
 }

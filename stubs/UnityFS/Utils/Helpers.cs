@@ -50,7 +50,28 @@ namespace UnityFS.Utils
     /// <summary>Loads a prefab asset and places a copy of it under the object it is added to.</summary>
     public class PrefabLoader : MonoBehaviour
     {
-        public event Action<PrefabLoader> completed;
+        private Action<PrefabLoader> _completed;
+        private bool _placed;
+
+        /// <summary>Raised once the prefab is placed; a handler added afterwards is called at once.</summary>
+        public event Action<PrefabLoader> completed
+        {
+            add
+            {
+                if (_placed)
+                {
+                    value(this);
+                }
+                else
+                {
+                    _completed += value;
+                }
+            }
+            remove
+            {
+                _completed -= value;
+            }
+        }
 
         public static PrefabLoader Load(GameObject parent, string assetPath)
         {
@@ -65,7 +86,8 @@ namespace UnityFS.Utils
                 {
                     Instantiate(prefab).transform.SetParent(parent.transform, false);
                 }
-                loader.completed?.Invoke(loader);
+                loader._placed = true;
+                loader._completed?.Invoke(loader);
             };
             return loader;
         }
