@@ -26,8 +26,8 @@ public class PatchUpdateHelper{
 
     /// <summary>
     /// A name mismatch or a missing certificate is rejected, and no errors means accepted. For any
-    /// other error, the chain is rebuilt with an online revocation check, and a failed rebuild
-    /// rejects.
+    /// other error, the chain is rebuilt with an online revocation check and no chain error
+    /// ignored, and a failed rebuild rejects.
     /// </summary>
     static bool onRemoteCertificateValidationCallback(object sender, X509Certificate certificate,X509Chain chain, SslPolicyErrors sslPolicyErrors)
     {
@@ -50,7 +50,7 @@ public class PatchUpdateHelper{
                 chain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
                 // Allows up to one minute to fetch revocation data.
                 chain.ChainPolicy.UrlRetrievalTimeout = new TimeSpan(0, 1, 0);
-                chain.ChainPolicy.VerificationFlags = X509VerificationFlags.AllFlags;
+                chain.ChainPolicy.VerificationFlags = X509VerificationFlags.NoFlag;
                 
                 // The chain is rebuilt for each entry that is not skipped, and the first failed
                 // build rejects the certificate.

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Json;
 using Assets.sources.Game.Dialogs;
@@ -55,6 +59,7 @@ namespace Tests
             EvvorioSDKConfig.baseUrl = string.Empty;
             EvvorioSDKConfig.appInfo = new SDKAppInfo();
             EvvorioSDKConfig.lang = "zh";
+            (Screen.width, Screen.height) = (720, 1280);
             GameConfig.s_globalCfg.intParams.setParam("force_update_pkg", 0);
             // A forced update leaves a downloader that never started; the next run must not find it.
             typeof(GameLoading).GetField("_packDownloader", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -154,6 +159,15 @@ namespace Tests
             Assert.Equal((-3, "", false), Check("{\"status\":0,\"msg\":\"closed\"}"));
             Assert.Equal(500, Check(null).Item1);
             Assert.Equal("demo", EvvorioSDKConfig.appInfo.appId);
+
+            // The check installs the certificate callback, which refuses a chain to an unknown root.
+            using var key = ECDsa.Create();
+            using var forged = new CertificateRequest("CN=forged", key, HashAlgorithmName.SHA256).CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+            using var chain = new X509Chain();
+            Assert.False(chain.Build(forged));
+#pragma warning disable SYSLIB0014
+            Assert.False(ServicePointManager.ServerCertificateValidationCallback(null, forged, chain, SslPolicyErrors.RemoteCertificateChainErrors));
+#pragma warning restore SYSLIB0014
         }
 
         [Fact]
@@ -245,7 +259,12 @@ namespace Tests
         {
             bool answer = false;
             _answer = () => answer ? Answer(_server.url) : null;
+            (Screen.width, Screen.height) = (1280, 720);
             Boot(sdk: "3k");
+            // The 72x128 splash picture fits the wide screen whole.
+            GLoader splash = null;
+            Assert.True(Until(() => (splash = GameObject.Find("splashUI")?.GetComponent<UIPanel>().ui.GetChild(null) as GLoader) != null));
+            Assert.Equal((405f, 720f), (splash.width, splash.height));
             Assert.True(Until(() => GameObject.Find("splashUI") == null));
             var bkg = (GComponent)GRoot.inst.GetChild("bkg");
             Assert.False(bkg.GetChild("bg").visible);

@@ -68,7 +68,7 @@ namespace MonoScript
             var logo = upan.ui.GetChild("logo");
             // Fit by the smaller scale so the whole image shows. Example: 1920x1080 screen,
             // 1000x1000 image, 1.92 vs 1.08 takes the height branch and sizes it 1080x1080.
-            if (GRoot.inst.width / arg1.width < GRoot.inst.height / arg1.height)
+            if (GRoot.inst.width / arg1.width > GRoot.inst.height / arg1.height)
             {
                 gloader.SetSize(arg1.width * GRoot.inst.height / arg1.height, GRoot.inst.height);
             }

@@ -78,12 +78,13 @@ namespace Assets.sources.Game.Dialogs
 			if (this._uiPanel != null)
 			{
 				this._uiPanel.RemoveFromParent();
-				// After destroy the panel is null; init must run again, although btnAffirm and
-				// tfIntroduce still refer to the disposed objects.
+				// After destroy the panel and its children are null; init must run again.
 				if (destroy)
 				{
 					this._uiPanel.Dispose();
 					this._uiPanel = null;
+					this.tfIntroduce = null;
+					this.btnAffirm = null;
 				}
 			}
 		}
