@@ -39,13 +39,19 @@ namespace Tests
         }
 
         [Fact]
-        public void TargetedTrackHomesOnTheTargetUntilItsLifetimeEnds()
+        public void TargetedTrackHomesOnTheTargetUntilItHits()
         {
             var track = new TargetedTrack();
             track.init(Vec3.zero, () => new Vec3(3, 0, 4), 10, 0.5, 2);
             double t = Fly(track);
-            Assert.InRange(t, 1.99, 2.01);
-            Near(new Vec3(3, 0, 4), track.position, 0.02);
+            Assert.InRange(t, 0.44, 0.46);
+            Near(new Vec3(2.7, 0, 3.6), track.position, 0.02);
+
+            // A step longer than the way left ends on the target.
+            var close = new TargetedTrack();
+            close.init(Vec3.zero, () => new Vec3(3, 0, 4), 10, 0, 0);
+            Assert.False(close.update(1));
+            Near(new Vec3(3, 0, 4), close.position, 1e-9);
         }
 
         [Fact]

@@ -27,11 +27,15 @@ namespace Hotfix.selneRo.Battle
 
 		public override bool update(double dt)
 		{
-			// When it reaches the target, the normalized zero vector leaves it in place.
+			// A step never goes past the target, and the track ends once it is within the radius.
 			Vec3 toTarget = this._target() - this._position;
-			double num = this._speed * dt;
+			double num = Math.Min(this._speed * dt, toTarget.magnitude);
 			Vec3 position = this._position + toTarget.normalized * num;
 			this._position = position;
+			if (toTarget.magnitude - num <= this._radius)
+			{
+				return false;
+			}
 			// A lifetime of 0 or less means it never expires; it ends only once the remaining time
 			// goes below zero.
 			if (this._lifetime > 0.0)

@@ -29,7 +29,7 @@ namespace MonoScript.selneRo.Trie
 
         protected string _content;
         protected TrieTree _tree;
-        protected bool _created;
+        protected volatile bool _created;
         protected Thread _initThread;
 
         /// <summary>
