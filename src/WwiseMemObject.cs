@@ -33,14 +33,14 @@ public class BankObject
     }
 
     /// <summary>
-    /// The finalizer frees the pinned handle if destroy was never called or the unload failed.
+    /// If destroy was never called or the unload failed, the finalizer unloads the bank, and the
+    /// pinned handle is freed only once the unload succeeds.
     /// </summary>
     ~BankObject()
     {
         if (_memObj != null)
         {
-            _memObj.destroy();
-            _memObj = null;
+            destroy();
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using MonoScript.Effect;
 using MonoScript.Entities;
@@ -115,6 +116,14 @@ namespace Tests
             var info = Info(PlayType.Loop);
             var atPos = Loaded(info, () => _manager.playEffectAtPos(info, new Vector3(1, 2, 3), -1, true, 1));
             Near(Model.Utilities.worldPos2GraphicPos(new Vector3(1, 2, 3)), Obj(atPos).transform.localPosition);
+            atPos.scale = 2;
+            _manager.update(1);
+            Assert.Equal(2, Obj(atPos).transform.localScale.y);
+            // Played again from the pool, it shows at the scale it starts with.
+            atPos.stopParticle();
+            _manager.update(0);
+            Assert.Same(atPos, _manager.playEffectAtPos(info, new Vector3(1, 2, 3), -1, true, 1));
+            Assert.Equal(1, Obj(atPos).transform.localScale.y);
 
             var shot = Info(PlayType.Loop, follow: true, name: "shot");
             var bullet = Loaded(shot, () => _manager.shootEffect2Target(shot, Vector3.zero, new Vector3(0, -4, 0), 2, -1, 2));
@@ -126,7 +135,7 @@ namespace Tests
             var noTurn = Loaded(straight, () => _manager.shootEffect2Target(straight, Vector3.zero, new Vector3(0, -4, 0), 2, -1, 3));
             Assert.Equal(0, Obj(noTurn).transform.localEulerAngles.z, 2);
 
-            var trailInfo = Info(PlayType.Loop, name: "trail", animation: new string[0]);
+            var trailInfo = Info(PlayType.Loop, name: "trail");
             trailInfo.TrailWidth = 0.3f;
             _entity.meshGraphic = new GameObject("mesh");
             var target = new GameEntityBridge();
@@ -141,6 +150,16 @@ namespace Tests
             _manager.update(0.1f);
             _manager.update(0.1f);
             Near(new Vector3(7, 0, 0), renderer.transform.localPosition);
+
+            // Played for owner 9 and then as a trail again, the pooled object has no owner.
+            trail.stopParticle();
+            _manager.update(0);
+            Assert.Same(trail, _manager.playEffectAtPos(trailInfo, Vector3.zero, 9, true, 5));
+            trail.stopParticle();
+            _manager.update(0);
+            Assert.Same(trail, _manager.playTrailEffect(trailInfo, _entity, new Vector3(0, 1, 0), target, 6));
+            _manager.stopEffectsByOwnerId(9);
+            Assert.True(trail.isActive);
         }
 
         [Fact]
@@ -246,6 +265,22 @@ namespace Tests
             empty.initBankData(new byte[0]);
             empty.destroy();
             Assert.NotNull(memObj.GetValue(empty));
+
+            // A bank object dropped without destroy unloads its bank before its memory goes.
+            IntPtr dropped = LoadAndDrop(data);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            lock (AkSoundEngine.banks)
+            {
+                Assert.DoesNotContain(AkSoundEngine.banks.Values, b => b.memory == dropped);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static IntPtr LoadAndDrop(byte[] data)
+        {
+            new BankObject().initBankData(data);
+            return AkSoundEngine.banks.Values.Last().memory;
         }
     }
 }

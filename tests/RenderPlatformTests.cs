@@ -91,6 +91,12 @@ namespace Tests
             var material = SharedMaterial();
             var second = new GameObject("cam2").AddComponent<Camera>().gameObject.AddComponent<Blur>();
             Assert.Same(material, SharedMaterial());
+            // A blur that turns itself off where image effects are unsupported leaves the count alone.
+            SystemInfo.supportsImageEffects = false;
+            var unsupported = new GameObject("cam3").AddComponent<Camera>().gameObject.AddComponent<Blur>();
+            SystemInfo.supportsImageEffects = true;
+            Assert.False(unsupported.enabled);
+            Assert.Same(material, SharedMaterial());
             blur.enabled = false;
             Assert.Same(material, SharedMaterial());
             Assert.True(material);

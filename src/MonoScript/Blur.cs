@@ -22,6 +22,7 @@ namespace MonoScript
         /// </summary>
         static int _ref = 0;
         static Material _material;
+        bool _counted;
 
         void Awake()
         {
@@ -41,9 +42,10 @@ namespace MonoScript
                 enabled = false;
             }else
             {
-                // Every enable counts, as every OnDisable lowers the count, so the material lives
-                // until the last blur is disabled.
+                // Every enable counts, as the OnDisable that follows lowers the count, so the
+                // material lives until the last blur is disabled.
                 _ref += 1;
+                _counted = true;
                 if (_material == null)
                 {
                     _material = new Material(shader);
@@ -55,6 +57,10 @@ namespace MonoScript
 
         void OnDisable()
         {
+            // A blur that turned itself off in OnEnable never counted.
+            if (!_counted)
+                return;
+            _counted = false;
             if ((--_ref) == 0 && _material != null)
             {
                 DestroyImmediate(_material);

@@ -32,8 +32,10 @@ namespace MonoScript
         private Blur GetBlur(Camera cam, float colorScale)
         {
             // Adds a Blur only when the camera has none, and overwrites its settings on every
-            // capture.
-            var blur = cam.GetComponent<Blur>() ?? cam.gameObject.AddComponent<Blur>();
+            // capture. The engine's null check is used, as a missing component may be a fake null.
+            var blur = cam.GetComponent<Blur>();
+            if (blur == null)
+                blur = cam.gameObject.AddComponent<Blur>();
             blur.blurIterations = blurIterations;
             blur.blurSize = blurSize;
             blur.colorScale = colorScale;

@@ -1,5 +1,6 @@
 // Stand-in for the Wwise sound engine: nothing is played; it keeps the banks it is given, each a
-// copy of the bank's bytes read from the memory it is handed.
+// copy of the bank's bytes read from the memory it is handed. Like the engine, it may be called
+// from any thread.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -27,19 +28,25 @@ public static class AkSoundEngine
         }
         var data = new byte[inMemoryBankSize];
         Marshal.Copy(inMemoryBankPtr, data, 0, data.Length);
-        outBankID = ++_nextId;
-        banks[outBankID] = (inMemoryBankPtr, data);
+        lock (banks)
+        {
+            outBankID = ++_nextId;
+            banks[outBankID] = (inMemoryBankPtr, data);
+        }
         return AKRESULT.AK_Success;
     }
 
     /// <summary>Fails for a bank that is not loaded from that memory.</summary>
     public static AKRESULT UnloadBank(uint bankID, IntPtr inMemoryBankPtr)
     {
-        if (!banks.TryGetValue(bankID, out var bank) || bank.memory != inMemoryBankPtr)
+        lock (banks)
         {
-            return AKRESULT.AK_Fail;
+            if (!banks.TryGetValue(bankID, out var bank) || bank.memory != inMemoryBankPtr)
+            {
+                return AKRESULT.AK_Fail;
+            }
+            banks.Remove(bankID);
         }
-        banks.Remove(bankID);
         return AKRESULT.AK_Success;
     }
 }

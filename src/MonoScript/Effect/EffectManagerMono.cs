@@ -180,9 +180,9 @@ namespace MonoScript.Effect
 			EffectObject effect = this.getEffect(effectData);
 			if (effect != null)
 			{
-				// Trail effects keep whatever ownerId the pooled object already had, so the
-				// owner-based calls may not reach them.
+				// Trail effects have no owner, so a pooled object drops the one it had.
 				EffectPos pos = EffectPos.Trail;
+				effect.ownerId = -1;
 				uint id2 = (uint)id;
 				if (id == -1)
 				{
@@ -209,6 +209,7 @@ namespace MonoScript.Effect
 			if (effect != null)
 			{
 				EffectPos pos = EffectPos.Trail;
+				effect.ownerId = -1;
 				uint id2 = (uint)id;
 				if (id == -1)
 				{

@@ -480,8 +480,8 @@ namespace MonoScript.Effect
                 _playState = EPlayState.Playing;
                 _duration = 0f;
                 // The duration is the sum of the sequence, for example 0.5 + 1.2 = 1.7; names that
-                // are not found add 0.
-                for (int i = 0; i < _animationSequence.Length; ++i)
+                // are not found, or an object without Spine animations, add 0.
+                for (int i = 0; _aniState != null && i < _animationSequence.Length; ++i)
                 {
                     var animation = _aniState.Data.skeletonData.FindAnimation(_animationSequence[i]);
                     if (animation != null)
@@ -499,6 +499,7 @@ namespace MonoScript.Effect
                 onVisibleChanged();
                 // Starts at full target scale, with no easing.
                 _currentScale = _scale;
+                onFaceChanged();
             }
             else
             {
@@ -638,6 +639,7 @@ namespace MonoScript.Effect
 
             _trailSrcEntity = srcEntity;
 
+            _trailSrcOffset = offset;
             if (_trailSrcEntity.meshGraphic != null)
             {
                 Quaternion rotation = _trailSrcEntity.meshGraphic.transform.localRotation;
