@@ -61,10 +61,12 @@ namespace Tests
             Write("Assets/data/ui/hall_atlas0.png", Png(64, 32));
             var loader = Loader("hall");
             var done = new List<string>();
-            loader.preLoadFile(() => done.Add("first " + string.Join(",", new[] { "hall", "base", "shared" }.Where(p => UIPackage.GetByName(p) != null))));
-            loader.preLoadFile(() => done.Add("second"));
+            string Registered() => string.Join(",", new[] { "hall", "base", "shared" }.Where(p => UIPackage.GetByName(p) != null));
+            loader.preLoadFile(() => done.Add("first " + Registered()));
+            // A caller that comes once the package's own file is in, while its dependencies load, waits for them too.
+            UIAssetMgr.Instance.loadUIAsset("Assets/data/ui/hall_fui.bytes", "Assets/data/ui/hall", typeof(TextAsset), "pkg", "hall", a => loader.preLoadFile(() => done.Add("second " + Registered())));
             Assert.True(Until(() => done.Count == 2));
-            Assert.Equal(new[] { "second", "first hall,base,shared" }, done);
+            Assert.Equal(new[] { "second hall,base,shared", "first hall,base,shared" }, done);
             Assert.True(loader.isLoaded());
             Assert.Equal(new[] { "Assets/data/ui/base_fui.bytes", "Assets/data/ui/hall_atlas0.png", "Assets/data/ui/hall_fui.bytes", "Assets/data/ui/shared_fui.bytes" }, Opened().OrderBy(p => p));
             Assert.Equal(64, ((Texture)UIAssetMgr.Instance.getUIAsset("Assets/data/ui/hall_atlas0.png", false).assetRef.GetObject()).width);
@@ -88,6 +90,9 @@ namespace Tests
             Assert.Single(Opened());
             ActionHelper.addFairyUIPackage("Assets/data/ui/shop");
             Assert.NotNull(UIPackage.GetByName("shop"));
+            // An asset gone from the same path, as its finalizer does, leaves the live entry in place.
+            UIAssetMgr.Instance.removeUIAsset(new UIAsset { assetPath = "Assets/data/ui/shop_fui.bytes" });
+            Assert.Same(first, UIAssetMgr.Instance.getUIAsset("Assets/data/ui/shop_fui.bytes", false));
 
             UIAssetMgr.Instance.removeAll();
             Assert.Null(UIPackage.GetByName("shop"));
@@ -199,6 +204,14 @@ namespace Tests
             Assert.Equal(10, ok.texture.nativeTexture.height);
             Assert.Null(missing.texture);
             Assert.Null(disposed.texture);
+
+            // A url changed while the old texture loads keeps the new one.
+            Write("Assets/data/big.png", Png(30, 30));
+            var changed = new TextureLoaderEx();
+            changed.url = "Assets/data/big.png";
+            changed.url = "Assets/data/pic.png";
+            Assert.True(Until(() => ResourceManager.LoadAsset("Assets/data/big.png").isLoaded));
+            Assert.Equal(20, changed.texture.nativeTexture.width);
         }
 
         private class Marker : MonoBehaviour
@@ -256,6 +269,10 @@ namespace Tests
             Assert.False(fxGo.SetActiveEx(false, true));
             Assert.False(fxGo.activeSelf);
             Assert.False(((GameObject)null).SetActiveEx(true, true));
+
+            var panel = parent.transform.CreateRectChild("panel");
+            Assert.IsType<RectTransform>(panel);
+            Assert.Same(parent.transform, panel.parent);
         }
 
         [Fact]

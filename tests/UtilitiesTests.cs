@@ -64,6 +64,8 @@ namespace Tests
             var c = ConvertUtils.HexStringToColor(ConvertUtils.ColorToHexString(new Color32(1, 2, 3, 4)));
             Assert.Equal((1, 2, 3, 4), (c.r, c.g, c.b, c.a));
             Assert.Equal("4010203", ConvertUtils.ColorToHexString(ConvertUtils.StringToColor(ConvertUtils.ColorToString(c))));
+            Assert.Equal(255, ConvertUtils.Parse("1,2,3", new Color32()).a);
+            Assert.Equal(255, ConvertUtils.Parse("1,2,3,x", new Color32()).a);
             Assert.Equal(new Vector3(1, 2, 3), ConvertUtils.StringToVector3("1,2,3"));
             var e = ConvertUtils.EulerStringToQuaternion("30,40,50").eulerAngles;
             Assert.Equal(new[] { 30f, 40f, 50f }, new[] { (float)Math.Round(e.x, 3), (float)Math.Round(e.y, 3), (float)Math.Round(e.z, 3) });
@@ -79,7 +81,7 @@ namespace Tests
             var zip = new MemoryStream();
             using (var zos = new ZipOutputStream(zip) { Password = "pw" })
             {
-                foreach (var name in new[] { "sub/", "sub/a.txt", "../evil.txt" })
+                foreach (var name in new[] { "sub/", "sub/a.txt", "../evil.txt", "deep/b.txt" })
                 {
                     zos.PutNextEntry(new ZipEntry(name));
                     var data = Encoding.UTF8.GetBytes("content of " + name);
@@ -90,6 +92,7 @@ namespace Tests
             Assert.True(FileUtils.SaveZipToStorage(id, zip.ToArray(), "pw"));
             string root = App.GetStoragePath() + "/" + id;
             Assert.Equal("content of sub/a.txt", File.ReadAllText(Path.Combine(root, "sub/a.txt")));
+            Assert.Equal("content of deep/b.txt", File.ReadAllText(Path.Combine(root, "deep/b.txt")));
             Assert.False(File.Exists(Path.Combine(App.GetStoragePath(), "evil.txt")));
             Assert.False(FileUtils.SaveZipToStorage(id, zip.ToArray(), "wrong"));
 
@@ -121,6 +124,10 @@ namespace Tests
             Assert.Equal(3, ((Save)JsonUtils.FromString(JsonUtils.ToReadableString(save), typeof(Save))).level);
             string xml = XmlUtils.ToString(save, false);
             Assert.Contains("<root><name>hero</name><level>3</level>", xml);
+            Assert.Equal('<', xml[0]);
+            int assemblies = AppDomain.CurrentDomain.GetAssemblies().Length;
+            Assert.Equal(xml, XmlUtils.ToString(save, false));
+            Assert.Equal(assemblies, AppDomain.CurrentDomain.GetAssemblies().Length);
         }
 
         [Fact]
@@ -201,14 +208,17 @@ namespace Tests
                 log.Add(n + " end");
             }
             exec.CreateJob(Job("a"));
+            // A job that throws is logged, and the jobs behind it still run.
+            exec.CreateJob(() => throw new InvalidOperationException("job"));
             exec.CreateJob(() => log.Add("b"));
             Assert.Empty(log);
-            EngineLoop.Run(5);
+            EngineLoop.Run(6);
             Assert.Equal(new[] { "a start", "a end", "b" }, log);
 
             var worker = new Thread(() =>
             {
                 exec.Invoke(() => log.Add("progress"));
+                exec.Invoke(() => throw new InvalidOperationException("invoke"));
                 exec.Invoke(() => log.Add("finished"));
             });
             worker.Start();

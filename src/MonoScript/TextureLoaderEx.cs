@@ -24,6 +24,7 @@ namespace MonoScript {
         {
             if (this.url.StartsWith("/static/"))
             { 
+                _uAsset = null;
                 base.LoadExternal();
                 return;
             }
@@ -36,8 +37,8 @@ namespace MonoScript {
         {
             if (uAsset == null)
                 return;
-            // A loader disposed during loading ignores the result.
-            if (isDisposed)
+            // A loader disposed during loading, or whose url has changed since, ignores the result.
+            if (isDisposed || uAsset != _uAsset)
                 return;
 
             Texture texture = uAsset.GetObject() as Texture;

@@ -337,7 +337,7 @@ namespace Sylania
 				Parse(sz[0], (byte)0),
 				Parse(sz[1], (byte)0),
 				Parse(sz[2], (byte)0),
-				(byte)(sz.Length > 3 ? Parse(sz[3], (byte)1) : 1));
+				(byte)(sz.Length > 3 ? Parse(sz[3], (byte)255) : 255));
 		}
 
 		[IDTag(4)]

@@ -208,6 +208,8 @@ namespace Sylania {
                         continue;
                     }
 
+                    // An archive need not hold an entry for each folder.
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
                     fileStream = File.Create(path);
                     int size = 2048;
                     byte[] data = new byte[size];

@@ -40,8 +40,16 @@ namespace Sylania
                             Action action = _asyncCalls[0];
                             _asyncCalls.RemoveAt(0);
                             // Actions run while the lock is held, so a worker calling Invoke
-                            // blocks until the whole batch finishes.
-                            action();
+                            // blocks until the whole batch finishes. What one throws is logged,
+                            // and the actions behind it still run.
+                            try
+                            {
+                                action();
+                            }
+                            catch (Exception e)
+                            {
+                                Debug.LogException(e);
+                            }
                         }
                     }
                 }
@@ -144,10 +152,20 @@ namespace Sylania
                 {
                     var job = node.Value;
                     _jobs.RemoveFirst();
-                    // A job runs until its enumerator ends, one step per frame; jobs behind it
-                    // wait for it to finish.
-                    while (job.MoveNext())
+                    // A job runs until its enumerator ends or throws, one step per frame; jobs
+                    // behind it wait for it to finish. What it throws is logged.
+                    while (true)
                     {
+                        try
+                        {
+                            if (!job.MoveNext())
+                                break;
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                            break;
+                        }
                         yield return null;
                     }
                 }

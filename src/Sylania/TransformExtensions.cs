@@ -177,8 +177,8 @@ namespace Sylania
         {
             Transform child = new GameObject(name).transform;
             // Added before attaching so Reset in AttachTo sees a RectTransform and stretches it to
-            // fill the parent.
-            child.AddComponent<RectTransform>();
+            // fill the parent. The RectTransform takes the place of the Transform.
+            child = child.AddComponent<RectTransform>();
             child.AttachTo(self.transform);
             return child;
         }

@@ -138,9 +138,9 @@ namespace MonoScript.Framework.Preload
 
         protected virtual void preLoadSelf(Action callback)
         {
-            // This marks the loader Loaded before its dependencies are done, so isLoaded is true
-            // while the dependencies are still running.
-            _loadState = ELoadState.ELS_Loaded;
+            // The loader stays Loading while its dependencies run; finishedPreLoad marks it
+            // Loaded, so callers that arrive meanwhile wait for the whole package.
+            _loadState = ELoadState.ELS_Loading;
             if (callback != null)
             {
                 callback();

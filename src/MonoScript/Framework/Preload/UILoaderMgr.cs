@@ -80,9 +80,11 @@ namespace MonoScript.Framework.Preload
 
             lock (this)
             {
-                // Removal is by pkgName, so releasing an older loader also drops the entry of a
-                // newer loader that has the same name.
-                _dicLoaders.Remove(loader.pkgName);
+                // Removal is by pkgName; an entry that a newer live loader of the same name has
+                // taken over stays.
+                WeakReference weak;
+                if (_dicLoaders.TryGetValue(loader.pkgName, out weak) && (weak.Target == null || weak.Target == loader))
+                    _dicLoaders.Remove(loader.pkgName);
             }
         }
 

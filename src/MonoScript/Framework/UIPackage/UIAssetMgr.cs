@@ -91,8 +91,10 @@ namespace MonoScript.Framework.UIPackage
             lock(this)
             {
                 // The key is assetPath, which loadUIAsset sets to the same string it uses to look
-                // the asset up.
-                _dicAssets.Remove(asset.assetPath);
+                // the asset up. An entry that a newer live asset has taken over stays.
+                WeakReference weak;
+                if (_dicAssets.TryGetValue(asset.assetPath, out weak) && (weak.Target == null || weak.Target == asset))
+                    _dicAssets.Remove(asset.assetPath);
             }
         }
 
