@@ -52,9 +52,9 @@ public class SortHelper
 
         public Comparer comparer;
 
-        public CompareImpl(Comparer compa)
+        public CompareImpl(Comparer comparer)
         {
-            comparer = compa;
+            this.comparer = comparer;
         }
 
         /// <summary>
@@ -76,9 +76,9 @@ public class SortHelper
 
         public Comparer comparer;
 
-        public CompareArrayImpl(Comparer compa)
+        public CompareArrayImpl(Comparer comparer)
         {
-            comparer = compa;
+            this.comparer = comparer;
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using ILRuntime.Runtime.Enviorment;
 using ILRuntime.Runtime.Intepreter;
 using ILRuntime.Runtime.Stack;
 using ILRuntime.CLR.Utils;
-using ILRuntime.CLR.Method;
 namespace ILRuntime.Runtime.Generated
 {
     /// <summary>
