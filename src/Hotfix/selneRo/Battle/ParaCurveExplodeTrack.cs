@@ -19,7 +19,7 @@ namespace Hotfix.selneRo.Battle
 
 		private double _interval;
 
-		private double _elpased;
+		private double _elapsed;
 
 		private Vec3 _point;
 
@@ -44,13 +44,13 @@ namespace Hotfix.selneRo.Battle
 			this._repeating = repeat;
 			this._repeats = repeat;
 			this._interval = interval;
-			this._elpased = 0.0;
+			this._elapsed = 0.0;
 			this._point = point;
 			this._start = this._position;
 			// delay must be non-zero; _x runs from 0 to 1 over delay seconds.
 			this._speed = 1.0 / this._delay;
 			this._x = 0.0;
-			this._pivot = 3.1415926535897931 * sinBase;
+			this._pivot = Number.pi * sinBase;
 			// Scales the arc so its height at _x = 1 equals expHeight. A sinBase of 1 gives
 			// sin(pi) = 0 and divides by zero.
 			this._height = expHeight / Math.Sin(this._pivot);
@@ -62,13 +62,13 @@ namespace Hotfix.selneRo.Battle
 		{
 			if (this._reached)
 			{
-				this._elpased += dt;
+				this._elapsed += dt;
 				// The loop catches up on several intervals after a long frame; the argument is
 				// true only for the first hit.
-				while (this._elpased >= this._interval)
+				while (this._elapsed >= this._interval)
 				{
 					int repeating = this._repeating--;
-					this._elpased -= this._interval;
+					this._elapsed -= this._interval;
 					this._onApply(repeating == this._repeats);
 					// A repeat count of 0 or less is never equal to 0 after the decrement, so the
 					// track keeps running without end.

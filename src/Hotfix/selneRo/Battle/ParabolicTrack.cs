@@ -24,7 +24,7 @@ namespace Hotfix.selneRo.Battle
 
 		protected Vec3 _curVelocity;
 
-		protected Vec3 _curPostion;
+		protected Vec3 _curPosition;
 
 		protected Vec3 _sourcePt;
 
@@ -60,7 +60,7 @@ namespace Hotfix.selneRo.Battle
 		{
 			get
 			{
-				return this._curPostion;
+				return this._curPosition;
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Hotfix.selneRo.Battle
 		{
 			get
 			{
-				return this._curPostion;
+				return this._curPosition;
 			}
 			private set
 			{
@@ -139,7 +139,7 @@ namespace Hotfix.selneRo.Battle
 			this._gravity = gravity;
 			this._initVelocity = velocity;
 			this._curVelocity = this._initVelocity;
-			this._curPostion = source;
+			this._curPosition = source;
 			this._sourcePt = source;
 			this._flyElapsed = 0.0;
 			this.initBorder(LeftBorder, RightBorder);
@@ -154,7 +154,7 @@ namespace Hotfix.selneRo.Battle
 			this._type = EParabolicType.Parab_TargetPoint;
 			this._borderEvt = borderEvt;
 			this._gravity = gravity;
-			this._curPostion = source;
+			this._curPosition = source;
 			this._sourcePt = source;
 			this._flyElapsed = 0.0;
 			this._curVelocity = this.calcInitVelocity2Target(target, flyTime);
@@ -174,7 +174,7 @@ namespace Hotfix.selneRo.Battle
 		{
 			this._type = EParabolicType.Parab_PeakPoint;
 			this._borderEvt = borderEvt;
-            this._curPostion = source;
+            this._curPosition = source;
 			this._sourcePt = source;
 			this._flyElapsed = 0.0;
             this._curVelocity = this.calcInitVelocity2Peak(peakPoint, flyTime);
@@ -194,7 +194,7 @@ namespace Hotfix.selneRo.Battle
 		{
 			this._type = EParabolicType.Parab_PeakAndTargetPoint;
 			this._borderEvt = borderEvt;
-			this._curPostion = source;
+			this._curPosition = source;
 			this._sourcePt = source;
 			this._curVelocity = this.calcInitVelocity2TargetWithPeak(peakY, target, flyTime);
 			this._flyElapsed = 0.0;
@@ -210,7 +210,7 @@ namespace Hotfix.selneRo.Battle
 		/// The calc results are discarded here, so _curVelocity stays at initVel while _flyTime
 		/// and, for peak kinds, _gravity are still updated.
 		/// </summary>
-		private void init(EParabolicType parabType, EBoarderEvent borderEvt, double gravity, Vec3 initVel, Vec3 sourcPt, Vec3 targetPt, Vec3 peakPt, double flyTime, double LeftBorder, double RightBorder)
+		private void init(EParabolicType parabType, EBoarderEvent borderEvt, double gravity, Vec3 initVel, Vec3 sourcePt, Vec3 targetPt, Vec3 peakPt, double flyTime, double LeftBorder, double RightBorder)
 		{
 			this._type = parabType;
 			this._borderEvt = borderEvt;
@@ -218,8 +218,8 @@ namespace Hotfix.selneRo.Battle
 			this._initVelocity = initVel;
 			this._curVelocity = this._initVelocity;
 			this._flyElapsed = 0.0;
-			this._curPostion = sourcPt;
-			this._sourcePt = sourcPt;
+			this._curPosition = sourcePt;
+			this._sourcePt = sourcePt;
 			if (parabType == EParabolicType.Parab_PeakPoint)
 			{
 				this.calcInitVelocity2Peak(peakPt, flyTime);
@@ -254,7 +254,7 @@ namespace Hotfix.selneRo.Battle
 			{
 				// Ends only while falling at or below ground, so a launch from y <= 0 with upward
 				// velocity still flies.
-				if (this._curPostion.y <= 0.0 && this._curVelocity.y < 0.0)
+				if (this._curPosition.y <= 0.0 && this._curVelocity.y < 0.0)
 				{
 					return false;
 				}
@@ -266,7 +266,7 @@ namespace Hotfix.selneRo.Battle
 					return false;
 				}
 			}
-			else if (this._curPostion.y <= 0.0 && this._curVelocity.y < 0.0)
+			else if (this._curPosition.y <= 0.0 && this._curVelocity.y < 0.0)
 			{
 				return false;
 			}
@@ -279,8 +279,8 @@ namespace Hotfix.selneRo.Battle
 					return false;
 				}
                 this._curVelocity.y = this._curVelocity.y - dt * this._gravity;
-				this._curPostion = this._curPostion + this._curVelocity * dt;
-				if (this._curPostion.y <= 0.0)
+				this._curPosition = this._curPosition + this._curVelocity * dt;
+				if (this._curPosition.y <= 0.0)
 				{
 					return false;
 				}
@@ -289,14 +289,14 @@ namespace Hotfix.selneRo.Battle
 			{
                 //速度=速度 - （时间 * 重力）
                 this._curVelocity.y = this._curVelocity.y - dt * this._gravity;
-                this._curPostion = this._curPostion + this._curVelocity * dt;
+                this._curPosition = this._curPosition + this._curVelocity * dt;
 				// The left and right tests are not exclusive; with borderL >= borderR both can
 				// fire in one frame and the right one wins.
-				if (this._curPostion.x <= this._borderL)
+				if (this._curPosition.x <= this._borderL)
 				{
 					this.onHitBorder(this._borderL);
 				}
-				if (this._curPostion.x >= this._borderR)
+				if (this._curPosition.x >= this._borderR)
 				{
 					this.onHitBorder(this._borderR);
 				}
@@ -311,7 +311,7 @@ namespace Hotfix.selneRo.Battle
 		protected void onHitBorder(double border)
 		{
 			this._hitBorder = true;
-			this._curPostion.x = border;
+			this._curPosition.x = border;
 			if (this._borderEvt == EBoarderEvent.BorderEvt_Drop)
 			{
 				this._curVelocity.x = (this._curVelocity.z = 0.0);
@@ -331,7 +331,7 @@ namespace Hotfix.selneRo.Battle
 		protected Vec3 calcInitVelocity2Peak(Vec3 peakPt, double flyTime)
 		{
 			this._flyTime = flyTime;
-			Vec3 delta = peakPt - this._curPostion;
+			Vec3 delta = peakPt - this._curPosition;
 			this._initVelocity.x = delta.x / flyTime;
 			this._initVelocity.z = delta.z / flyTime;
 			this._initVelocity.y = 2.0 * delta.y / flyTime;
@@ -346,7 +346,7 @@ namespace Hotfix.selneRo.Battle
 		protected Vec3 calcInitVelocity2Target(Vec3 targetPt, double flyTime)
 		{
 			this._flyTime = flyTime;
-			Vec3 delta = targetPt - this._curPostion;
+			Vec3 delta = targetPt - this._curPosition;
 			this._initVelocity.x = delta.x / flyTime;
 			this._initVelocity.z = delta.z / flyTime;
 			double sourceY = this._sourcePt.y;

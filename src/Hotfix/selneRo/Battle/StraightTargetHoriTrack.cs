@@ -43,8 +43,7 @@ namespace Hotfix.selneRo.Battle
 		{
 			this._lifetime -= dt;
 			double distance = this._speedHori * dt;
-			Vec3 position = this._position + this._direction * distance;
-			this._position = position;
+			this._position = this._position + this._direction * distance;
 			if (this._lifetime <= 0.0)
 			{
 				return false;

@@ -56,15 +56,15 @@ namespace Hotfix.selneRo.Battle
 		{
 			this._lifetime -= dt;
             //距离=水平方向速度 * 时间
-			double num = this._speedHori * dt;
-            Vec3 position = this._position + this._direction.normalized * num;
+			double distance = this._speedHori * dt;
+            Vec3 position = this._position + this._direction.normalized * distance;
 			if (this._vertMove)
 			{
-				double num2 = this._speedVert * dt;
+				double rise = this._speedVert * dt;
 				// The step uses the speed from before gravity is added, which is explicit Euler.
 				// Height is clamped at 0.
 				this._speedVert += this._gravity * dt;
-				position.y = Math.Max(this._position.y + num2, 0.0);
+				position.y = Math.Max(this._position.y + rise, 0.0);
 			}
 			// Going out of area either ends the track or clamps x to the border, depending on
 			// _stopOutArea.

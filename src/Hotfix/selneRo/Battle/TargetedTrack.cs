@@ -29,10 +29,9 @@ namespace Hotfix.selneRo.Battle
 		{
 			// A step never goes past the target, and the track ends once it is within the radius.
 			Vec3 toTarget = this._target() - this._position;
-			double num = Math.Min(this._speed * dt, toTarget.magnitude);
-			Vec3 position = this._position + toTarget.normalized * num;
-			this._position = position;
-			if (toTarget.magnitude - num <= this._radius)
+			double step = Math.Min(this._speed * dt, toTarget.magnitude);
+			this._position = this._position + toTarget.normalized * step;
+			if (toTarget.magnitude - step <= this._radius)
 			{
 				return false;
 			}
