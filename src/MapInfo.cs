@@ -89,7 +89,6 @@ public class MapInfo : MonoBehaviour
 	{
 		while (_lstSceneObjs.Count > 0)
 		{
-			SceneObject sceObj = _lstSceneObjs[0];
 			_lstSceneObjs.RemoveAt(0);
 		}
 	}

@@ -50,7 +50,7 @@ namespace MonoScript.ChatNetwork
                 if (nCmd != 0)
                 {
                     // Only the low 8 bits of nCmd survive the byte cast.
-                    nAddParamToCmd = (byte)((int)nAddParamToCmd | nCmd);
+                    nAddParamToCmd = (byte)(nAddParamToCmd | nCmd);
                 }
                
                 // Frame layout: version, mask, optional int32 session id, cmd byte, int32 body
