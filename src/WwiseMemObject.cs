@@ -49,7 +49,7 @@ public class WwiseMemObject
 {
     private const int WaitMs = 50;
     private const long AK_BANK_PLATFORM_DATA_ALIGNMENT = 16;
-    private const long AK_BANK_PLATFORM_DATA_ALIGNMENT_MASK = (16 - 1);
+    private const long AK_BANK_PLATFORM_DATA_ALIGNMENT_MASK = (AK_BANK_PLATFORM_DATA_ALIGNMENT - 1);
 
 
     private GCHandle ms_pinnedArray;

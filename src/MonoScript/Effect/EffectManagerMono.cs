@@ -33,15 +33,15 @@ namespace MonoScript.Effect
 		public void update(float fElapsed)
 		{
 			EffectObject effectObject = null;
-			int i = this._activeEffects.Count;
-			int num = 0;
-			while (num < i)
+			int count = this._activeEffects.Count;
+			int index = 0;
+			while (index < count)
 			{
-				effectObject = this._activeEffects[num];
+				effectObject = this._activeEffects[index];
 				if (!effectObject.isActive)
 				{
-					this._activeEffects.RemoveAt(num);
-					i = this._activeEffects.Count;
+					this._activeEffects.RemoveAt(index);
+					count = this._activeEffects.Count;
 					if (effectObject.ownerId >= 0 && EffectManagerMono.IsRearrangable(effectObject))
 					{
 						this.Rearrange(effectObject.ownerId);
@@ -49,7 +49,7 @@ namespace MonoScript.Effect
 				}
 				else
 				{
-					num++;
+					index++;
 					effectObject.update(fElapsed);
 				}
 			}
@@ -95,12 +95,12 @@ namespace MonoScript.Effect
 				// position.
 				EffectPos pos = effData.FollowPath ? EffectPos.FollowPos : EffectPos.RootPos;
 				effect.ownerId = ownerId;
-				uint id2 = (uint)id;
+				uint effectId = (uint)id;
 				if (id == -1)
 				{
-					id2 = (EffectManagerMono.s_effectId += 1u);
+					effectId = (EffectManagerMono.s_effectId += 1u);
 				}
-				effect.init(id2, effData, pos, this.root);
+				effect.init(effectId, effData, pos, this.root);
 				effect.playParticleOnMount(gameEntity, offset);
 				this._activeEffects.Add(effect);
 				// Each new rearrangable loop effect triggers a new layout of all badges for the
@@ -128,12 +128,12 @@ namespace MonoScript.Effect
 			{
 				EffectPos pos = EffectPos.WorldPos;
 				effect.ownerId = ownerId;
-				uint id2 = (uint)id;
+				uint effectId = (uint)id;
 				if (id == -1)
 				{
-					id2 = (EffectManagerMono.s_effectId += 1u);
+					effectId = (EffectManagerMono.s_effectId += 1u);
 				}
-				effect.init(id2, effectData, pos, this.root);
+				effect.init(effectId, effectData, pos, this.root);
 				effect.playParticleAtPos(worldPostion, transformPos);
 				this._activeEffects.Add(effect);
 			}
@@ -155,12 +155,12 @@ namespace MonoScript.Effect
 			{
 				EffectPos pos = effectData.FollowPath ? EffectPos.ShootFollow : EffectPos.ShootTarget;
 				effect.ownerId = ownerId;
-				uint id2 = (uint)id;
+				uint effectId = (uint)id;
 				if (id == -1)
 				{
-					id2 = (EffectManagerMono.s_effectId += 1u);
+					effectId = (EffectManagerMono.s_effectId += 1u);
 				}
-				effect.init(id2, effectData, pos, this.root);
+				effect.init(effectId, effectData, pos, this.root);
 				effect.shootTarget(sourcePos, targetPos, flySpeed);
 				this._activeEffects.Add(effect);
 			}
@@ -183,12 +183,12 @@ namespace MonoScript.Effect
 				// Trail effects have no owner, so a pooled object drops the one it had.
 				EffectPos pos = EffectPos.Trail;
 				effect.ownerId = -1;
-				uint id2 = (uint)id;
+				uint effectId = (uint)id;
 				if (id == -1)
 				{
-					id2 = (EffectManagerMono.s_effectId += 1u);
+					effectId = (EffectManagerMono.s_effectId += 1u);
 				}
-				effect.init(id2, effectData, pos, this.root);
+				effect.init(effectId, effectData, pos, this.root);
 				effect.playTrail(srcEntity, offset, targetEntity);
 				this._activeEffects.Add(effect);
 			}
@@ -210,12 +210,12 @@ namespace MonoScript.Effect
 			{
 				EffectPos pos = EffectPos.Trail;
 				effect.ownerId = -1;
-				uint id2 = (uint)id;
+				uint effectId = (uint)id;
 				if (id == -1)
 				{
-					id2 = (EffectManagerMono.s_effectId += 1u);
+					effectId = (EffectManagerMono.s_effectId += 1u);
 				}
-				effect.init(id2, effectData, pos, this.root);
+				effect.init(effectId, effectData, pos, this.root);
 				effect.playTrailEx(srcEntity, offset, targetEntity, true);
 				this._activeEffects.Add(effect);
 			}
@@ -240,12 +240,12 @@ namespace MonoScript.Effect
 			EffectObject effectObject = null;
 			for (int i = 0; i < list.Count; i++)
 			{
-				EffectObject effectObject2 = list[i];
-				if (!effectObject2.isActive)
+				EffectObject pooled = list[i];
+				if (!pooled.isActive)
 				{
-					if (effectObject2.effectData != null && effectObject2.effectData.Animation == effData.Animation)
+					if (pooled.effectData != null && pooled.effectData.Animation == effData.Animation)
 					{
-						effectObject = effectObject2;
+						effectObject = pooled;
 						break;
 					}
 				}
@@ -380,13 +380,13 @@ namespace MonoScript.Effect
 		{
 			if (a != b)
 			{
-				int num = (a != null) ? a.Length : 0;
-				int num2 = (b != null) ? b.Length : 0;
-				if (num != num2)
+				int lengthA = (a != null) ? a.Length : 0;
+				int lengthB = (b != null) ? b.Length : 0;
+				if (lengthA != lengthB)
 				{
 					return false;
 				}
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < lengthA; i++)
 				{
 					if (a[i] != b[i])
 					{
@@ -429,7 +429,7 @@ namespace MonoScript.Effect
 		public void Rearrange(int ownerId)
 		{
 			this._arrangelist.Clear();
-			float num = 0.35f;
+			float spacing = 0.35f;
 			int count = this._activeEffects.Count;
 			List<EffectObject> list = this._arrangelist;
 			for (int i = count - 1; i >= 0; i--)
@@ -461,19 +461,17 @@ namespace MonoScript.Effect
 			count = list.Count;
 			for (int i = 0; i < count; i++)
 			{
-				EffectObject effectObject2 = list[i];
-				int num2 = count - i - 1;
+				EffectObject effectObject = list[i];
+				int slot = count - i - 1;
 				// Centres the row at 0.35-unit spacing. For example, with 3 effects the first is
 				// at +0.35, the second at 0 and the last at -0.35.
-				Vector3 vector = new Vector3((float)num2 * num - (float)(count - 1) * num * 0.5f, 0f, 0f);
-				effectObject2.SetArrangeOffset(vector);
+				effectObject.SetArrangeOffset(new Vector3(slot * spacing - (count - 1) * spacing * 0.5f, 0f, 0f));
 			}
 		}
 
 		public EffectObject getActiveEffWithId(int id)
 		{
-			EffectObject result = this._activeEffects.Find((EffectObject eff) => (long)((ulong)eff.Id) == (long)id);
-			return result;
+			return this._activeEffects.Find((EffectObject eff) => eff.Id == id);
 		}
 	}
 }
