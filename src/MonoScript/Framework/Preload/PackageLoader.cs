@@ -132,10 +132,7 @@ namespace MonoScript.Framework.Preload
             }
             loaders.Add(this);
 
-            int num = _lstLoads.Count;
-            bool result = false;
-
-            return result;
+            return false;
         }
     }
 }

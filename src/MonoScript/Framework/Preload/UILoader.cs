@@ -34,11 +34,8 @@ namespace MonoScript.Framework.Preload
             }
 
             _dispose = true;
-            int num = _lstNeedLoad.Count;
             _lstNeedLoad.Clear();
-            num = _lstLoads.Count;
             _lstLoads.Clear();
-            num = _lstAssets.Count;
             _lstAssets.Clear();
         }
 
@@ -182,8 +179,6 @@ namespace MonoScript.Framework.Preload
 
         public virtual void printDebugInfo()
         {
-            int num = _lstLoads.Count;
-
             List<UILoader> loaders = new List<UILoader>();
             string debugInfo = string.Empty;
             bool result = checkCircularError(loaders, ref debugInfo);
