@@ -170,7 +170,7 @@ namespace Sylania {
         /// 保存ZIP文件到存储
         /// </summary>
         public static bool SaveZipToStorage(string ZipID, byte[] ZipByte, string password) {
-            bool flag = true;
+            bool success = true;
             FileStream fileStream = null;
             ZipInputStream zipInputStream = null;
             ZipEntry zipEntry = null;
@@ -229,7 +229,7 @@ namespace Sylania {
             }
             catch (Exception ex) {
                 Debug.Log(ex.ToString());
-                flag = false;
+                success = false;
             }
             finally {
                 if (fileStream != null) {
@@ -246,7 +246,7 @@ namespace Sylania {
                 GC.Collect();
                 GC.Collect(1);
             }
-            return flag;
+            return success;
         }
 
         private static bool IsInsideFolder(string root, string path) {

@@ -51,8 +51,7 @@ namespace Sylania
 
         public static object FromString(string json, Type type)
         {
-            object rtn = JsonUtility.FromJson(json, type);
-            return rtn;
+            return JsonUtility.FromJson(json, type);
         }
 
 

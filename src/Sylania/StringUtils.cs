@@ -349,7 +349,7 @@ namespace Sylania
             return text.Substring(1);
         }
         //ex:str="Hello {}，{}." 
-        public static string strParamsFormat(string str, params object[] agrs)
+        public static string strParamsFormat(string str, params object[] args)
         {
             string pattern = @"{([^{ }]*)}";
             int idx = 0;
@@ -357,9 +357,9 @@ namespace Sylania
 
             return reg.Replace(str, m =>
             {
-                if (idx < agrs.Length)
+                if (idx < args.Length)
                 {
-                    return agrs[idx++] + string.Empty;
+                    return args[idx++] + string.Empty;
                 }
                 Debug.LogErrorFormat("strParamsFormat {0} {1} ", str, idx);
                 return string.Empty;

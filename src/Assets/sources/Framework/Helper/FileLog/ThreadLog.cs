@@ -148,7 +148,7 @@ namespace Assets.sources.Framework.Helper.FileLog
                         {
                             sumbLogFileImpl();
                         }
-                        catch (Exception errrr)
+                        catch (Exception)
                         {
                         }
                         _sumbLogFile = false;
@@ -197,12 +197,12 @@ namespace Assets.sources.Framework.Helper.FileLog
                             byte[] buffer = new byte[128 * 1024];
                             while (true)
                             {
-                                int num = fileStream.Read(buffer, 0, buffer.Length);
-                                if (num <= 0)
+                                int read = fileStream.Read(buffer, 0, buffer.Length);
+                                if (read <= 0)
                                 {
                                     break;
                                 }
-                                memoryStream.Write(buffer, 0, num);
+                                memoryStream.Write(buffer, 0, read);
                             }
                         }
                         fileBytes = new byte[memoryStream.Length];
