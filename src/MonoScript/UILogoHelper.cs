@@ -47,16 +47,16 @@ namespace MonoScript
         }
         /// <summary>
         /// Runs asynchronously; if the splash was hidden meanwhile _uiRoot is null and the texture
-        /// is not shown. A non-null arg2 means the load failed.
+        /// is not shown. A non-null error means the load failed.
         /// </summary>
-        private static void onQUASALIASplashLoaded(UnityEngine.Texture arg1, string arg2)
+        private static void onQUASALIASplashLoaded(UnityEngine.Texture image, string error)
         {
             if (_uiRoot == null)
                 return;
-            if (arg2 != null)
+            if (error != null)
                 return;
 
-            var texture = new NTexture(arg1);
+            var texture = new NTexture(image);
             // The loader owns the texture, so it is destroyed together with the loader.
             texture.destroyMethod = DestroyMethod.Destroy;
             var gloader = new GLoader();
@@ -68,13 +68,13 @@ namespace MonoScript
             var logo = upan.ui.GetChild("logo");
             // Fit by the smaller scale so the whole image shows. Example: 1920x1080 screen,
             // 1000x1000 image, 1.92 vs 1.08 takes the height branch and sizes it 1080x1080.
-            if (GRoot.inst.width / arg1.width > GRoot.inst.height / arg1.height)
+            if (GRoot.inst.width / image.width > GRoot.inst.height / image.height)
             {
-                gloader.SetSize(arg1.width * GRoot.inst.height / arg1.height, GRoot.inst.height);
+                gloader.SetSize(image.width * GRoot.inst.height / image.height, GRoot.inst.height);
             }
             else
             {
-                gloader.SetSize(GRoot.inst.width, arg1.height * GRoot.inst.width / arg1.width);
+                gloader.SetSize(GRoot.inst.width, image.height * GRoot.inst.width / image.width);
             }
 
             // Centres on the screen and then subtracts half the panel's offset from the screen

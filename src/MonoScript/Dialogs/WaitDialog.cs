@@ -38,27 +38,27 @@ namespace MonoScript.Dialogs
         /// <summary>
         /// Skips if destroy ran before the texture arrived, since _uiPanel is null then.
         /// </summary>
-        private static void onQUASALIASplashLoading(UnityEngine.Texture arg1, string arg2)
+        private static void onQUASALIASplashLoading(UnityEngine.Texture image, string error)
         {
             if (_dispose)
                 return;
-            if (arg2 != null)
+            if (error != null)
                 return;
 
-            var texture = new NTexture(arg1);
+            var texture = new NTexture(image);
             texture.destroyMethod = DestroyMethod.Destroy;
             var gloader = new GLoader();
             gloader.fill = FillType.ScaleFree;
             gloader.texture = texture;
             // Index 0 places the image behind the dialog's other children.
             _uiPanel.AddChildAt(gloader, 0);
-            if (GRoot.inst.width / arg1.width < GRoot.inst.height / arg1.height)
+            if (GRoot.inst.width / image.width < GRoot.inst.height / image.height)
             {
-                gloader.SetSize(arg1.width * GRoot.inst.height / arg1.height, GRoot.inst.height);
+                gloader.SetSize(image.width * GRoot.inst.height / image.height, GRoot.inst.height);
             }
             else
             {
-                gloader.SetSize(GRoot.inst.width, arg1.height * GRoot.inst.width / arg1.width);
+                gloader.SetSize(GRoot.inst.width, image.height * GRoot.inst.width / image.width);
             }
 
             // Unlike the splash, the panel is full screen, so it is centred on the screen

@@ -21,7 +21,7 @@ namespace MonoScript.Game.Dialogs
 			if (ForceUpdateDlg._uiPanel != null)
 			{
 				GComponent btnApply = ForceUpdateDlg._uiPanel.GetChild("btnApply").asButton;
-				btnApply.onClick.Add(new EventCallback0(ForceUpdateDlg.onClickApply));
+				btnApply.onClick.Add(ForceUpdateDlg.onClickApply);
 				GRoot.inst.AddChild(ForceUpdateDlg._uiPanel);
 			}
 		}
@@ -38,7 +38,7 @@ namespace MonoScript.Game.Dialogs
 			if (ForceUpdateDlg._uiPanel != null)
 			{
 				GComponent btnApply = ForceUpdateDlg._uiPanel.GetChild("btnApply").asButton;
-				btnApply.onClick.Add(new EventCallback0(ForceUpdateDlg.onClickApply));
+				btnApply.onClick.Add(ForceUpdateDlg.onClickApply);
 				if (parent != null)
 				{
 					parent.AddChild(ForceUpdateDlg._uiPanel);

@@ -32,7 +32,7 @@ namespace MonoScript.Game.Dialogs
 			if (RetryDialog._uiPanel != null)
 			{
 				RetryDialog.appBtn = RetryDialog._uiPanel.GetChild("btnApply").asButton;
-				RetryDialog.appBtn.onClick.Add(new EventCallback0(RetryDialog.onClickApply));
+				RetryDialog.appBtn.onClick.Add(RetryDialog.onClickApply);
 				RetryDialog.labTitle = RetryDialog._uiPanel.GetChild("title").asTextField;
 			}
 		}

@@ -18,7 +18,7 @@ namespace Assets.sources.Game.Dialogs
 
 		private string _record;
 
-		private Action _affrimCallBack;
+		private Action _affirmCallback;
 
 		public void init()
 		{
@@ -45,11 +45,11 @@ namespace Assets.sources.Game.Dialogs
 				}
 				if (paramDict.ContainsKey("affirmCallback"))
 				{
-					this._affrimCallBack = (Action)paramDict["affirmCallback"];
+					this._affirmCallback = (Action)paramDict["affirmCallback"];
 				}
 				else
 				{
-					this._affrimCallBack = null;
+					this._affirmCallback = null;
 				}
 			}
 			this.initView();
@@ -65,7 +65,7 @@ namespace Assets.sources.Game.Dialogs
 			// avoid duplicate clicks.
 			if (this.btnAffirm != null)
 			{
-				this.btnAffirm.onClick.Add(new EventCallback0(this.onAffirm));
+				this.btnAffirm.onClick.Add(this.onAffirm);
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace Assets.sources.Game.Dialogs
 		{
 			if (this.btnAffirm != null)
 			{
-				this.btnAffirm.onClick.Remove(new EventCallback0(this.onAffirm));
+				this.btnAffirm.onClick.Remove(this.onAffirm);
 			}
 			if (this._uiPanel != null)
 			{
@@ -99,9 +99,9 @@ namespace Assets.sources.Game.Dialogs
 
 		private void onAffirm()
 		{
-			if (this._affrimCallBack != null)
+			if (this._affirmCallback != null)
 			{
-				this._affrimCallBack();
+				this._affirmCallback();
 			}
 			// The callback runs before hide, so a callback that reopens this dialog is then hidden
 			// straight away.

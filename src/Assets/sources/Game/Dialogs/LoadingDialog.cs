@@ -65,8 +65,7 @@ namespace Assets.sources.Game.Dialogs
             icon = panel.ui.GetChild("icon") as GLoader;
             if (icon != null)
             {
-                string indentification = Application.identifier;
-                if (indentification == "com.rensavo.wzzhs")
+                if (Application.identifier == "com.rensavo.wzzhs")
                 {
                     icon.url = UIPackage.GetItemURL("loadingInnerUI", "logo_04");
                 }
@@ -92,7 +91,7 @@ namespace Assets.sources.Game.Dialogs
             }
             if (null != loading_cloud_pref)
             {
-                loading_cloud_obj = GameObject.Instantiate(loading_cloud_pref) as GameObject;
+                loading_cloud_obj = GameObject.Instantiate(loading_cloud_pref);
                 if (null != loading_cloud_obj)
                 {
                     loading_cloud_obj.transform.localScale = new Vector3(100, 100, 100);
@@ -103,7 +102,7 @@ namespace Assets.sources.Game.Dialogs
 
             if (null != loading_pref)
             {
-                loading_obj = GameObject.Instantiate(loading_pref) as GameObject;
+                loading_obj = GameObject.Instantiate(loading_pref);
                 if (null != loading_obj)
                 {
                     loading_obj.transform.localScale = new Vector3(100, 100, 100);
@@ -116,11 +115,11 @@ namespace Assets.sources.Game.Dialogs
             // scale = 1.5. A 720x1280 screen has a ratio of 0.5625, below 0.75, so scale is fixed
             // at 1/0.75 ≈ 1.33.
             float scale = GRoot.inst.width / 720.0f;
-            float radio = GRoot.inst.width / GRoot.inst.height;
-            float standardRadio = 0.75f;
-            if (radio < standardRadio)
+            float ratio = GRoot.inst.width / GRoot.inst.height;
+            float standardRatio = 0.75f;
+            if (ratio < standardRatio)
             {
-                scale = 1 / standardRadio;
+                scale = 1 / standardRatio;
             }
             Vector2 resultScale = new Vector2(scale, scale);
             gpLower.scale = resultScale;
