@@ -21,7 +21,7 @@ public class PatchUpdateHelper{
 	public static void initVerCertificate()
     {
         // 指定ServicePoint处理https握手的时候调用回调方法来验证证书,也可以直接callback直接覆盖默认实现
-        ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)onRemoteCertificateValidationCallback; 
+        ServicePointManager.ServerCertificateValidationCallback = onRemoteCertificateValidationCallback; 
     }
 
     /// <summary>
@@ -174,9 +174,7 @@ public class PatchUpdateHelper{
             {
                // In the editor no request is made. defUpdateUrl is returned, empty unless set
                // elsewhere.
-               string t_tempCallback = defUpdateUrl;
-
-               cb(1, t_tempCallback, audit);
+               cb(1, defUpdateUrl, audit);
             }
         }
 

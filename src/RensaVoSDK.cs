@@ -209,12 +209,12 @@ public class RensaVoSDK {
     public static void callNative(string classFullPath, string instanceName, string funcName, string json){
         // Calls funcName on the named static object, passing the Unity activity and json as its
         // two arguments. Nothing is called if either lookup fails.
-        AndroidJavaObject jo = getActivityJavaObject(_unityClassFullPath, _unityInstanceName);
-        AndroidJavaObject winme = getActivityJavaObject(classFullPath, instanceName);
+        AndroidJavaObject activity = getActivityJavaObject(_unityClassFullPath, _unityInstanceName);
+        AndroidJavaObject target = getActivityJavaObject(classFullPath, instanceName);
 
-        if ( winme != null && jo != null)
+        if ( target != null && activity != null)
         {
-            winme.Call(funcName, new object[] {jo, json});
+            target.Call(funcName, new object[] {activity, json});
         }
     }
     

@@ -56,8 +56,8 @@ namespace Model
         private static void loadDllData(byte[] assBytes, byte[] mdbBytes, Action cb)
         {
             Log.Debug("run in mono mode");
-            Assembly _HotfixAssembly = Assembly.Load(assBytes, mdbBytes);
-            ILScriptSystem.Instance().HotfixAssembly = ObjectEvents.Instance.HotfixAssembly = _HotfixAssembly;
+            Assembly hotfixAssembly = Assembly.Load(assBytes, mdbBytes);
+            ILScriptSystem.Instance().HotfixAssembly = ObjectEvents.Instance.HotfixAssembly = hotfixAssembly;
             if (cb == null)
                 return;
             cb();

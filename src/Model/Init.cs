@@ -135,14 +135,14 @@ namespace Model
             StartCoroutine(_loadStandalone(path, cb, highPriority));
         }
 
-        IEnumerator _loadStandalone(string xpath, Action<Texture, string> cb, bool highPriority) {
-            WWW www = new WWW(xpath);
+        IEnumerator _loadStandalone(string path, Action<Texture, string> cb, bool highPriority) {
+            WWW www = new WWW(path);
             if (highPriority) {
                 www.threadPriority = UnityEngine.ThreadPriority.High;
             }
             yield return www;
 
-            Debug.LogFormat("load {0} {1}", xpath, www.error);
+            Debug.LogFormat("load {0} {1}", path, www.error);
             cb(www.texture, www.error);
         }
 
@@ -496,7 +496,7 @@ namespace Model
 
             yield return new WaitForEndOfFrame();
 
-            clearResouce();
+            clearResource();
 
             yield return new WaitForSeconds(0.2F);
 
@@ -516,7 +516,7 @@ namespace Model
             Timers.dispose();
         }
 
-        static void clearResouce()
+        static void clearResource()
         {
             DllHelper.destroy();
 

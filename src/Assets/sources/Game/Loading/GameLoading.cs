@@ -133,7 +133,7 @@ namespace Assets.sources.Game.Loading
         private float _timeRecord;
         private long _downloadSize;
         private LoadingAffirmDlg _affirmDlg;
-        private float _otherPogress = 0;
+        private float _otherProgress = 0;
         ELoadState _downloadingState = ELoadState.ELS_None;
 
         private UIPackageAnalyse _pkgAnalyse = new UIPackageAnalyse();
@@ -255,9 +255,9 @@ namespace Assets.sources.Game.Loading
         /// </summary>
         private void addBundle(ref IList<BundleInfo> bundles, BundleInfo bundInfo)
         {
-            foreach(BundleInfo bundInfo1 in bundles)
+            foreach(BundleInfo existing in bundles)
             {
-                if(bundInfo1.name == bundInfo.name)
+                if(existing.name == bundInfo.name)
                 {
                     return;
                 }
@@ -305,10 +305,10 @@ namespace Assets.sources.Game.Loading
 
         public void setOtherProgress(float fProg)
         {
-            _otherPogress = fProg;
+            _otherProgress = fProg;
             // Any positive progress from other loading switches the bar from download progress to
             // that progress.
-            if (_otherPogress > 0)
+            if (_otherProgress > 0)
             {
                 _downloadingState = ELoadState.ELS_Loading;
             }
@@ -355,10 +355,10 @@ namespace Assets.sources.Game.Loading
             downProg = getProgress();
 
             // Simple load shows download progress only. Full load shows download progress and
-            // then, once loading starts, _otherPogress.
+            // then, once loading starts, _otherProgress.
             if (GameLoading.isSimpleLoad())
             {
-                _otherPogress = 0;
+                _otherProgress = 0;
                 otherProg = 1.0f;
             }
             else
@@ -366,14 +366,14 @@ namespace Assets.sources.Game.Loading
                 if (_downloadingState == ELoadState.ELS_Loading)
                 {
                     otherProg = 1.0f;
-                    downProg = _otherPogress;
+                    downProg = _otherProgress;
                 }
                 logoProg = 0;
             }
 
             if (_loadDialog == null)
                 return;
-            _loadDialog.setProgress(logoProg * _otherPogress + (downProg * otherProg));
+            _loadDialog.setProgress(logoProg * _otherProgress + (downProg * otherProg));
         }
 
         private bool checkCanUpdate()

@@ -103,9 +103,9 @@ namespace Assets.sources.Game.Loading
 		/// Queues the byte files of dependent packages and every atlas file the package refers to,
 		/// so they can be matched to bundles.
 		/// </summary>
-		private void parsePkg(byte[] resByts, string url)
+		private void parsePkg(byte[] resBytes, string url)
 		{
-			UIPackage uipackage = UIPackage.parsePackage(resByts, url);
+			UIPackage uipackage = UIPackage.parsePackage(resBytes, url);
 			if (uipackage != null)
 			{
 				foreach (Dictionary<string, string> dictionary in uipackage.dependencies)
