@@ -205,8 +205,7 @@ namespace MonoScript.selneRo.Trie
                 cc[realLetter] = '*';
             }
 
-            var rst = new String(cc);
-            return rst;
+            return new String(cc);
         }
     }
 }
